@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assimp;
 using System;
 
 public class buttonHandler : MonoBehaviour {

@@ -9,8 +9,8 @@ public class leftWeaponSelect : MonoBehaviour {
 	void Update () {
 		positions[(int)playerController.shotTypes.laser] = GameObject.Find("leftLaser").transform.position;
 		positions[(int)playerController.shotTypes.missile] = GameObject.Find("leftMissile").transform.position;
-		positions[(int)playerController.shotTypes.bounce] = GameObject.Find("leftBounce").transform.position;
-		positions[(int)playerController.shotTypes.blackhole] = GameObject.Find("leftBlackhole").transform.position;
+		positions[(int)playerController.shotTypes.ball] = GameObject.Find("leftBounce").transform.position;
+		positions[(int)playerController.shotTypes.blackHole] = GameObject.Find("leftBlackhole").transform.position;
 		if(player!=null) {
 			playerController.shotTypes shotType = player.leftShotType;
 			transform.position = positions[(int)shotType] + new Vector3(0,0,-0.18f);
