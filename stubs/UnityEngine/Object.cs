@@ -303,11 +303,13 @@ namespace UnityEngine
 			get { return _parent; }
 			set
 			{
-				Vector3 p = position;
+				Vector3 p = position, s = lossyScale;
 				Quaternion r = rotation;
 				SetParentKeepLocal(value);
 				position = p;
 				rotation = r;
+				Vector3 ps = value != null ? value.lossyScale : Vector3.one;
+				localScale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
 			}
 		}
 		internal void SetParentKeepLocal(Transform value)

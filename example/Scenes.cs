@@ -1,0 +1,365 @@
+/*
+ * The host's scenes, built in code with only the objects, names, tags, parents, colliders and
+ * prefab fields that the scripts look up. Art and sound are blank placeholders.
+ */
+using System;
+using UnityEngine;
+
+public static class Scenes
+{
+	static AudioClip[] Clips() { return new[] { AudioClip.Create("blank", 4410, 1, 44100, false) }; }
+	static Material Mat(string name) { return new Material(Shader.Find(name)); }
+
+	static GameObject Obj(string name, Transform parent = null, Vector3 pos = default(Vector3), string tag = null, params Type[] components)
+	{
+		var go = new GameObject(name, components);
+		if (tag != null) go.tag = tag;
+		if (parent != null) go.transform.SetParent(parent, false);
+		go.transform.localPosition = pos;
+		return go;
+	}
+	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+	static GameObject Prefab(GameObject go) { return Host.MarkPrefab(go); }
+	static GameObject Body(GameObject go, float radius, bool trigger = false, bool rigid = true)
+	{
+		var c = Add<SphereCollider>(go);
+		c.radius = radius;
+		c.isTrigger = trigger;
+		if (rigid) Add<Rigidbody>(go);
+		Add<MeshRenderer>(go);
+		return go;
+	}
+
+	/// <summary>A button: tag "button", a small sphere collider, laid on the panel's XZ plane.</summary>
+	static GameObject Button(Transform panel, string name, float x, float z)
+	{
+		GameObject b = Obj(name, panel, new Vector3(x, 0, z), "button", typeof(MeshRenderer));
+		Add<SphereCollider>(b).radius = 0.2f;
+		return b;
+	}
+	/// <summary>A menu or hint panel whose buttons sit in a row; scaled with the battlement.</summary>
+	static GameObject Panel(string name, string tag, float z, params string[] buttons)
+	{
+		GameObject p = Obj(name, null, Vector3.zero, tag, typeof(MeshRenderer), typeof(menuScaler));
+		for (int i = 0; i < buttons.Length; i++) Button(p.transform, buttons[i], (i - (buttons.Length - 1) / 2f) * 0.6f, z);
+		return Prefab(p);
+	}
+	static GameObject Info(string name, string okButton, string tag = "info") { return Panel(name, tag, -3f, okButton); }
+
+	public static void Build(string scene)
+	{
+		switch (scene)
+		{
+			case "menu": Menu(); break;
+			case "main": Game("opening.txt"); break;
+			case "tutorial": Game("demo.txt"); break;
+			case "samples": Samples(); break;
+			default: throw new ArgumentException("no scene named " + scene);
+		}
+	}
+
+	/// <summary>The display, its camera and the stylus, at the battlement's place.</summary>
+	static GameObject Rig(Vector3 at)
+	{
+		GameObject cam = Obj("Main Camera", null, at, "MainCamera", typeof(Camera));
+		ZSCore core = Add<ZSCore>(Obj("ZSCore"));
+		core.m_currentCamera = cam;
+		core.SetTrackerTargetWorldPose(ZSCore.TrackerTargetType.Primary, Matrix4x4.TRS(at, Quaternion.identity, Vector3.one));
+		GameObject stylus = Obj("Stylus", null, Vector3.zero, null, typeof(myStylus));
+		Obj("Reticle", cam.transform, new Vector3(0, 0, 0.3f), null, typeof(MeshRenderer), typeof(ReticleController));
+		return stylus;
+	}
+
+	static void Menu()
+	{
+		Rig(new Vector3(0, 0, -40));
+		GameObject menu = Obj("mainMenu", null, new Vector3(0, 0, -39.75f), null, typeof(MeshRenderer));
+		menu.transform.rotation = Quaternion.Euler(90, 180, 0);
+		menu.transform.localScale = Vector3.one * 0.07f;
+		string[] buttons = { "mainStart", "mainTut", "mainCredits", "mainExit" };
+		for (int i = 0; i < buttons.Length; i++) Button(menu.transform, buttons[i], 0, (i - 1.5f) * 0.8f);
+		Add<buttonHandler>(Obj("menuHandler"));
+	}
+
+	static void Game(string levelFile)
+	{
+		Vector3 battlementAt = new Vector3(0, 0, -40);
+		GameObject stylus = Rig(battlementAt);
+		var grab = Add<stylusGrab>(stylus);
+		Add<LineRenderer>(stylus);
+		Add<LineRenderer>(Obj("stylusSpin", stylus.transform));
+		grab.stylusTip = Obj("stylusTip", null, battlementAt, null, typeof(MeshRenderer));
+		grab.stylusPoint = Obj("stylusPoint", null, battlementAt, null, typeof(MeshRenderer));
+
+		GameObject output = Obj("Output", null, battlementAt + new Vector3(0, 0.1f, 0.3f), "Output", typeof(TextMesh));
+
+		// Earth and the flight targets
+		GameObject earth = Body(Obj("Earth", null, Vector3.zero, "earf", typeof(EarthBehavior), typeof(textureScroll)), 0.5f, rigid: false);
+		earth.transform.localScale = Vector3.one * 20f;
+		earth.GetComponent<textureScroll>().textures = new[] { "_MainTex" };
+		earth.GetComponent<textureScroll>().scrollFactor = new Vector2(0.001f, 0);
+		Obj("clouds", earth.transform, Vector3.zero, null, typeof(MeshRenderer), typeof(constRotate)).GetComponent<constRotate>().angs = new Vector3(0, 0.05f, 0);
+		Obj("EarthFlightCenter", null, new Vector3(0, 0, -16), "EarthFlightCenter");
+		Obj("PlayerFlightCenter", null, new Vector3(0, 0, -26), "PlayerFlightCenter");
+		Obj("MothershipPlayerCenter", null, new Vector3(0, 12, -22), "MothershipPlayerCenter");
+		Obj("MothershipEarthCenter", null, new Vector3(0, 12, 22), "MothershipEarthCenter");
+
+		// the battlement: the player and its HUD
+		GameObject battlement = Obj("Battlement", null, battlementAt);
+		GameObject playerObj = Obj("Player", battlement.transform, Vector3.zero, "Player", typeof(playerController));
+		var hull = Add<SphereCollider>(playerObj);
+		hull.radius = 2f;
+		hull.center = new Vector3(0, -3f, 0);
+		playerController player = playerObj.GetComponent<playerController>();
+		GameObject hud = Obj("HUD", playerObj.transform, new Vector3(0, -0.1f, 0.3f));
+		hud.transform.localScale = new Vector3(0.16f, 0.09f, 0.1f);
+		GameObject panel = Obj("hudPanel", hud.transform);
+		Obj("earfHealthBar", panel.transform, new Vector3(-0.8f, 0.4f, 0), null, typeof(MeshRenderer), typeof(earthHealthBarController));
+		Obj("playerHealthBar", panel.transform, new Vector3(0.8f, 0.4f, 0), null, typeof(MeshRenderer));
+		Obj("levelProgressBar", panel.transform, new Vector3(0, 0.45f, 0), null, typeof(MeshRenderer), typeof(levelProgressBar));
+		Obj("leftCooldownBar", panel.transform, new Vector3(-0.8f, -0.4f, 0), null, typeof(MeshRenderer));
+		Obj("rightCooldownBar", panel.transform, new Vector3(0.8f, -0.4f, 0), null, typeof(MeshRenderer));
+		Obj("mothershipHealthBar", panel.transform, new Vector3(0, 0.35f, 0), null, typeof(MeshRenderer), typeof(mothershipHealthbar), typeof(showOnMothership));
+		Obj("mothershipIcon", panel.transform, new Vector3(-0.1f, 0.35f, 0), null, typeof(MeshRenderer), typeof(showOnMothership), typeof(hudIconScaleFix));
+		Obj("timeUpIcon", panel.transform, new Vector3(0.1f, 0.45f, 0), null, typeof(MeshRenderer), typeof(showOnLevelTimeUp), typeof(hudIconScaleFix));
+		Obj("moneyText", panel.transform, new Vector3(0.5f, 0.4f, 0), "hudTextTag", typeof(TextMesh), typeof(hudTextControl));
+		Obj("levelText", panel.transform, new Vector3(-0.5f, 0.4f, 0), null, typeof(TextMesh), typeof(hudLevelText));
+		Obj("hudMoneyIcon", panel.transform, new Vector3(0.4f, 0.4f, 0), null, typeof(MeshRenderer), typeof(hudIconScaleFix));
+
+		// player shots
+		GameObject laser = Prefab(Body(Obj("Laser", null, Vector3.zero, "Projectile", typeof(LaserBehavior)), 0.5f, trigger: true));
+		laser.rigidbody.isKinematic = true;
+		laser.GetComponent<LaserBehavior>().sounds = Clips();
+		GameObject missile = Prefab(Body(Obj("HomingMissile", null, Vector3.zero, "Projectile", typeof(homingMissileBehavior)), 0.5f));
+		GameObject hole = Body(Obj("BlackHole", null, Vector3.zero, "Projectile", typeof(blackHoleBehavior)), 1f, trigger: true);
+		hole.rigidbody.isKinematic = true;
+		hole.GetComponent<blackHoleBehavior>().suckSounds = Clips();
+		hole.GetComponent<blackHoleBehavior>().hitSounds = Clips();
+		Obj("blackHoleRadius", hole.transform, Vector3.zero, null, typeof(MeshRenderer), typeof(blackholeScaleToLevel));
+		Prefab(hole);
+		GameObject ball = Prefab(Body(Obj("BouncingBomb", null, Vector3.zero, "Projectile", typeof(BouncingBombBehavior)), 0.5f));
+		ball.GetComponent<BouncingBombBehavior>().sounds = Clips();
+		player.laserProjectile = laser;
+		player.missileProjectile = missile;
+		player.blackHoleProjectile = hole;
+		player.bouncyBombProjectile = ball;
+		player.laserSounds = player.missileSounds = player.ballSounds = player.blackholeSounds = player.hitSounds = Clips();
+
+		// effects
+		GameObject soundThing = Prefab(Obj("soundThing", null, Vector3.zero, "effects", typeof(AudioSource)));
+		GameObject asplode = Obj("Explosion", null, Vector3.zero, "effects", typeof(MeshRenderer), typeof(Light), typeof(explosionScript));
+		Obj("sparks", asplode.transform, Vector3.zero, null, typeof(ParticleSystem));
+		Obj("flare", asplode.transform, Vector3.zero, null, typeof(MeshRenderer), typeof(faceCamera));
+		asplode.GetComponent<explosionScript>().sounds = Clips();
+		asplode.GetComponent<explosionScript>().soundThing = soundThing;
+		GameObject asteroidAsplode = Obj("AsteroidExplosion", null, Vector3.zero, "effects", typeof(MeshFilter), typeof(MeshRenderer), typeof(asteroidExplodeScript));
+		asteroidAsplode.GetComponent<asteroidExplodeScript>().sounds = Clips();
+		GameObject deathFx = Obj("MothershipDeath", null, Vector3.zero, "effects", typeof(MeshRenderer), typeof(mothershipDeathScript));
+		var fx = Add<effectsFactory>(Obj("effectsFactory"));
+		fx.asplode = Prefab(asplode);
+		fx.laserImpact = Prefab(Obj("LaserImpact", null, Vector3.zero, "effects", typeof(MeshRenderer), typeof(laserImpact)));
+		fx.soundThing = soundThing;
+		fx.asteroidAsplode = Prefab(asteroidAsplode);
+		fx.asteroidShader = Shader.Find("asteroidExplode");
+		fx.mothershipDeath = Prefab(deathFx);
+
+		// enemies and their shots
+		GameObject[] asteroids = new GameObject[3];
+		for (int i = 0; i < asteroids.Length; i++)
+		{
+			GameObject a = Body(Obj("Asteroid" + i, null, Vector3.zero, "destroyable", typeof(MeshFilter), typeof(DamageController), typeof(AsteroidBehavior)), 0.5f);
+			a.transform.localScale = Vector3.one * (1.5f + i);
+			a.GetComponent<MeshFilter>().mesh = new Mesh { name = "asteroid" + i };
+			a.GetComponent<DamageController>().health = 2f + i;
+			a.GetComponent<AsteroidBehavior>().sounds = Clips();
+			asteroids[i] = Prefab(a);
+		}
+		GameObject scoutLaser = Body(Obj("ScoutLaser", null, Vector3.zero, null, typeof(ScoutLaserBehavior), typeof(KillProjectile)), 0.3f);
+		scoutLaser.GetComponent<ScoutLaserBehavior>().sounds = Clips();
+		GameObject scout = Body(Obj("Scout", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(ScoutBehavior)), 1f);
+		scout.GetComponent<DamageController>().health = 4f;
+		scout.GetComponent<ScoutBehavior>().laser = Prefab(scoutLaser);
+		scout.GetComponent<ScoutBehavior>().sounds = Clips();
+		GameObject bomb = Body(Obj("BruteBomb", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(BruteBombBehavior)), 0.6f);
+		GameObject brute = Body(Obj("Brute", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(BruteBehavior)), 1.5f);
+		brute.GetComponent<DamageController>().health = 10f;
+		brute.GetComponent<BruteBehavior>().bomb = Prefab(bomb);
+		brute.GetComponent<BruteBehavior>().sounds = Clips();
+		GameObject eliteMissile = Body(Obj("EliteMissile", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(EliteMissileBehavior)), 0.5f);
+		GameObject elite = Body(Obj("Elite", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(EliteBehavior)), 1.2f);
+		elite.GetComponent<DamageController>().health = 8f;
+		elite.GetComponent<EliteBehavior>().missile = Prefab(eliteMissile);
+		elite.GetComponent<EliteBehavior>().fireSound = Clips()[0];
+
+		// spawners
+		GameObject asteroidSpawnerPrefab = Prefab(Obj("AsteroidSpawner", null, Vector3.zero, "spawner", typeof(asteroidSpawner)));
+		asteroidSpawnerPrefab.GetComponent<asteroidSpawner>().asteroids = asteroids;
+		GameObject scoutSpawner = Prefab(Obj("ScoutSpawner", null, Vector3.zero, "spawner", typeof(ScoutSpawner)));
+		scoutSpawner.GetComponent<ScoutSpawner>().scout = Prefab(scout);
+		GameObject bruteSpawner = Prefab(Obj("BruteSpawner", null, Vector3.zero, "spawner", typeof(BruteSpawner)));
+		bruteSpawner.GetComponent<BruteSpawner>().brute = Prefab(brute);
+		GameObject eliteSpawner = Prefab(Obj("EliteSpawner", null, Vector3.zero, "spawner", typeof(EliteSpawner)));
+		eliteSpawner.GetComponent<EliteSpawner>().elite = Prefab(elite);
+
+		// the mothership
+		GameObject orbit = Obj("deathRayOrbit", null, Vector3.zero, null, typeof(TrailRenderer));
+		Add<SphereCollider>(orbit).radius = 0.2f;
+		GameObject ray = Body(Obj("DeathRay", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(deathRay)), 1f);
+		ray.GetComponent<DamageController>().health = 6f;
+		ray.GetComponent<deathRay>().orbit = Prefab(orbit);
+		ray.GetComponent<deathRay>().sounds = Clips();
+		GameObject mothershipMissile = Body(Obj("MothershipMissile", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(MothershipMissileBehavior)), 0.6f);
+		GameObject ship = Body(Obj("Mothership", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(MothershipBehavior)), 8f);
+		ship.GetComponent<DamageController>().health = 2000f;
+		ship.rigidbody.mass = 50000f;
+		var ms = ship.GetComponent<MothershipBehavior>();
+		ms.enemySpawnSounds = ms.missileSounds = ms.bombSounds = ms.deathrayFireSounds = Clips();
+		ms.deathrayChargeSound = ms.changeStateSound = Clips()[0];
+		ms.missile = Prefab(mothershipMissile);
+		ms.bomb = bomb;
+		ms.ScoutSpawner = scoutSpawner;
+		ms.BruteSpawner = bruteSpawner;
+		ms.EliteSpawner = eliteSpawner;
+		ms.deathrayProjectile = Prefab(ray);
+		ms.deathrayCharge = Obj("deathrayCharge", ship.transform, new Vector3(0, 0, -9), null, typeof(ParticleSystem));
+		Obj("SpawnTarget", ship.transform, new Vector3(0, 0, -12), "SpawnTarget");
+		Obj("MissileSpawn", ship.transform, new Vector3(4, 0, -9), "MissileSpawn");
+		Obj("BombSpawn", ship.transform, new Vector3(-4, 0, -9), "BombSpawn");
+		GameObject mothershipSpawner = Prefab(Obj("MothershipSpawner", null, Vector3.zero, "spawner", typeof(MothershipSpawner)));
+		mothershipSpawner.GetComponent<MothershipSpawner>().mothership = Prefab(ship);
+
+		// menus, hints and summaries
+		GameObject summary = Panel("LevelSummary", "levelSummary", -3f, "LevelSummaryContinue");
+		Obj("summaryText", summary.transform, Vector3.zero, null, typeof(TextMesh));
+		player.levelSummary = summary;
+		GameObject gameSummary = Panel("GameSummary", "gameSummary", -3f, "GameSummaryContinue");
+		Obj("summaryText", gameSummary.transform, Vector3.zero, null, typeof(TextMesh));
+		player.gameSummary = gameSummary;
+		GameObject pause = Panel("PauseMenu", "pauseMenu", 0f, "pauseResume", "pauseRestart", "pauseControls", "pauseOptions", "pauseQuit");
+		player.pauseMenu = pause;
+
+		var bh = Add<buttonHandler>(Obj("menuHandler"));
+		bh.clickSound = Clips()[0];
+		bh.laserText = Mat("laserText");
+		bh.missileText = Mat("missileText");
+		bh.sphereText = Mat("sphereText");
+		bh.blackholeText = Mat("blackholeText");
+		bh.pause = pause;
+		bh.options = Panel("OptionsMenu", "options", 1f, "optionsFog", "optionsCutoff", "optionsBack");
+		bh.check = Prefab(Obj("check", null, Vector3.zero, null, typeof(MeshRenderer)));
+		bh.arrow = Prefab(Obj("arrow", null, Vector3.zero, "arrow", typeof(MeshRenderer)));
+		bh.weaponMenuInfo = Info("weaponMenuInfo", "weaponInfoOk");
+		bh.equipWeaponsInfo1 = Info("equipWeaponsInfo1", "equipInfo1Ok");
+		bh.equipWeaponsInfo2 = Info("equipWeaponsInfo2", "equipInfo2Ok", "specialinfo");
+		bh.upgradeInfo1 = Info("upgradeInfo1", "upgradeInfo1Ok");
+		bh.upgradeInfo2 = Info("upgradeInfo2", "upgradeInfo2Ok", "specialinfo");
+		bh.upgradeInfo3 = Info("upgradeInfo3", "upgradeInfo3Ok", "specialinfo");
+		bh.hudInfo = Info("hudInfo", "hudInfoOk");
+		bh.hudInfo2 = Info("hudInfo2", "hudInfo2Ok");
+		bh.hudInfo3 = Info("hudInfo3", "hudInfo3Ok");
+		bh.controlsInfo = Info("controlsInfo", "controlsInfoOk");
+		bh.controlsInfo2 = Info("controlsInfo2", "controlsInfo2Ok");
+		bh.cooldownInfo = Info("cooldownInfoPanel", "InfoOk");
+		bh.damageInfo = Info("damageInfoPanel", "InfoOk");
+		bh.multishotInfo = Info("multishotInfoPanel", "InfoOk");
+		bh.speedInfo = Info("speedInfoPanel", "InfoOk");
+		bh.homingAbilityInfo = Info("homingAbilityInfoPanel", "InfoOk");
+		bh.explosionRadiusInfo = Info("explosionRadiusInfoPanel", "InfoOk");
+		bh.maxBounceInfo = Info("maxBounceInfoPanel", "InfoOk");
+		bh.radiusInfo = Info("radiusInfoPanel", "InfoOk");
+		bh.moneySalvagedInfo = Info("moneySalvagedInfoPanel", "InfoOk");
+		bh.homingRadiusInfo = Info("homingRadiusInfoPanel", "InfoOk");
+		bh.blackholeInfo = Info("blackholeInfoPanel", "InfoOk");
+		bh.sphereInfo = Info("sphereInfoPanel", "InfoOk");
+		bh.laserInfo = Info("laserInfoPanel", "InfoOk");
+		bh.missileInfo = Info("missileInfoPanel", "InfoOk");
+		GameObject credits = Obj("Credits", null, Vector3.zero, "credits", typeof(MeshRenderer), typeof(scrollCredits));
+		Add<Rigidbody>(credits);
+		bh.credits = Prefab(credits);
+		bh.creditsMenu = Panel("CreditsMenu", "creditsMenu", -3f, "gameRestart");
+		bh.laserMenu = SubMenu("laserMenu", new[] { "cooldownInfo", "damageInfo", "speedInfo", "shotInfo" },
+			new[] { "laserCooldownLevel", "laserDamageLevel", "laserSpeedLevel", "laserShotLevel" });
+		bh.missileMenu = SubMenu("missileMenu", new[] { "cooldownInfo", "damageInfo", "homingAbilityInfo", "explosionRadiusInfo" },
+			new[] { "missileCooldownLevel", "missileDamageLevel", "missileHomingLevel", "missileAreaLevel" });
+		bh.ballMenu = SubMenu("ballMenu", new[] { "cooldownInfo", "maxBounceInfo", "explosionRadiusInfo", "homingRadiusInfo" },
+			new[] { "ballCooldownLevel", "ballBounceLevel", "ballExplosionLevel", "ballHomingLevel" });
+		bh.blackholeMenu = SubMenu("blackholeMenu", new[] { "cooldownInfo", "radiusInfo", "speedInfo", "moneySalvagedInfo" },
+			new[] { "blackHoleCooldownLevel", "blackHoleRadiusLevel", "blackHoleSpeedLevel", "blackHoleMoneyLevel" });
+
+		// the level loader with its spawners, intros and the weapon menu
+		var lev = Add<LevelLoader>(Obj("LevelLoader"));
+		lev.levelFile = levelFile;
+		lev.AsteroidSpawner = asteroidSpawnerPrefab;
+		lev.ScoutSpawner = scoutSpawner;
+		lev.BruteSpawner = bruteSpawner;
+		lev.EliteSpawner = eliteSpawner;
+		lev.MothershipSpawner = mothershipSpawner;
+		lev.saving = Prefab(Obj("Saving", null, Vector3.zero, null, typeof(TextMesh), typeof(saving)));
+		lev.weaponMenu = WeaponMenu();
+		GameObject help = Panel("Instructions", "helpMenuQuick", -3f, "helpContinue");
+		Obj("helpText", help.transform, Vector3.zero, null, typeof(TextMesh));
+		Obj("controlsPage2", help.transform, Vector3.zero, null, typeof(MeshRenderer));
+		Obj("hudImage", help.transform, Vector3.zero, null, typeof(MeshRenderer));
+		lev.instructions = help;
+		lev.opener = Panel("Opener", "intro", -3f, "openerContinue", "loadGame");
+		lev.levelIntroBlerb = Prefab(Obj("LevelIntroBlerb", null, Vector3.zero, null, typeof(MeshRenderer), typeof(KillProjectile)));
+		lev.level1 = Panel("Level1Intro", "intro", -3f, "level1IntroContinue");
+		lev.level2 = Panel("Level2Intro", "intro", -3f, "introContinue");
+		lev.level3 = Panel("Level3Intro", "intro", -3f, "introContinue");
+		lev.level4 = Panel("Level4Intro", "intro", -3f, "introContinue");
+		lev.level5 = Panel("Level5Intro", "intro", -3f, "introContinue");
+	}
+
+	/// <summary>A weapon's upgrade sub-menu: per row an info button and a plus and minus button.</summary>
+	static GameObject SubMenu(string name, string[] infos, string[] levels)
+	{
+		GameObject m = Obj(name, null, Vector3.zero, null, typeof(MeshRenderer));
+		m.transform.localScale = Vector3.one * 0.07f;
+		Obj("moneyIcons", m.transform, new Vector3(0, 0, -2.5f), null, typeof(MeshRenderer));
+		for (int i = 0; i < infos.Length; i++)
+		{
+			float z = (i - 1.5f) * 0.8f;
+			Button(m.transform, infos[i], -1.2f, z);
+			GameObject row = Obj(levels[i], m.transform, new Vector3(0, 0, z));
+			upgradePlus plus = Add<upgradePlus>(Button(row.transform, "upgradePlus", 0f, 0f));
+			upgradeMinus minus = Add<upgradeMinus>(Button(row.transform, "upgradeMinus", 0.8f, 0f));
+			plus.varName = minus.varName = levels[i];
+			plus.cost = minus.cost = 25f * (i + 2);
+		}
+		return Prefab(m);
+	}
+
+	static GameObject WeaponMenu()
+	{
+		GameObject m = Obj("WeaponMenu", null, Vector3.zero, "weaponMenu", typeof(MeshRenderer), typeof(weaponMenuScaler), typeof(shopMenuInit));
+		string[] kinds = { "Laser", "Missile", "Bounce", "Blackhole" };
+		for (int i = 0; i < kinds.Length; i++)
+		{
+			Button(m.transform, "left" + kinds[i], 4.5f, (i - 1.5f) * 0.8f);
+			Button(m.transform, "right" + kinds[i], -4.5f, (i - 1.5f) * 0.8f);
+		}
+		Obj("leftSeparator", m.transform, new Vector3(3, 0, 0));
+		Obj("rightSeparator", m.transform, new Vector3(-3, 0, 0));
+		Obj("centerSeparator", m.transform, Vector3.zero);
+		GameObject left = Obj("LeftEquipped", m.transform, new Vector3(4.5f, 0, -2.6f), null, typeof(MeshRenderer));
+		Button(left.transform, "weaponInfo", 0, 0);
+		GameObject right = Obj("RightEquipped", m.transform, new Vector3(-4.5f, 0, -2.6f), null, typeof(MeshRenderer));
+		Button(right.transform, "weaponInfo", 0, 0);
+		Obj("LeftMenuTitle", m.transform, new Vector3(1.5f, 0, -3.2f), null, typeof(MeshRenderer));
+		Obj("RightMenuTitle", m.transform, new Vector3(-1.5f, 0, -3.2f), null, typeof(MeshRenderer));
+		Obj("moneyIcon", m.transform, new Vector3(0, 0, -3.2f), null, typeof(MeshRenderer));
+		Obj("leftWeaponMarker", m.transform, Vector3.zero, null, typeof(MeshRenderer), typeof(leftWeaponSelect));
+		Obj("rightWeaponMarker", m.transform, Vector3.zero, null, typeof(MeshRenderer), typeof(rightWeaponSelect));
+		Button(m.transform, "startWave", 0, 3.2f);
+		Button(m.transform, "help", 1f, 3.2f);
+		return Prefab(m);
+	}
+
+	/// <summary>The stylus, and a FireWeapons with its projectile; the components' issues add to it.</summary>
+	static void Samples()
+	{
+		GameObject stylus = Rig(Vector3.zero);
+		GameObject shot = Prefab(Body(Obj("SampleProjectile", null, Vector3.zero, "Projectile", typeof(KillProjectile)), 0.1f));
+		Add<FireWeapons>(stylus).m_projectile = shot;
+	}
+}
