@@ -93,16 +93,16 @@ public static class Scenes
 
 		GameObject output = Obj("Output", null, battlementAt + new Vector3(0, 0.1f, 0.3f), "Output", typeof(TextMesh));
 
-		// Earth and the flight targets
-		GameObject earth = Body(Obj("Earth", null, Vector3.zero, "earf", typeof(EarthBehavior), typeof(textureScroll)), 0.5f, rigid: false);
+		// Earth behind the battlement, and the flight targets
+		GameObject earth = Body(Obj("Earth", null, new Vector3(0, -5, -80), "earf", typeof(EarthBehavior), typeof(textureScroll)), 0.5f, rigid: false);
 		earth.transform.localScale = Vector3.one * 20f;
 		earth.GetComponent<textureScroll>().textures = new[] { "_MainTex" };
 		earth.GetComponent<textureScroll>().scrollFactor = new Vector2(0.001f, 0);
 		Obj("clouds", earth.transform, Vector3.zero, null, typeof(MeshRenderer), typeof(constRotate)).GetComponent<constRotate>().angs = new Vector3(0, 0.05f, 0);
-		Obj("EarthFlightCenter", null, new Vector3(0, 0, -16), "EarthFlightCenter");
-		Obj("PlayerFlightCenter", null, new Vector3(0, 0, -26), "PlayerFlightCenter");
-		Obj("MothershipPlayerCenter", null, new Vector3(0, 12, -22), "MothershipPlayerCenter");
-		Obj("MothershipEarthCenter", null, new Vector3(0, 12, 22), "MothershipEarthCenter");
+		Obj("EarthFlightCenter", null, new Vector3(15, 5, -62), "EarthFlightCenter");
+		Obj("PlayerFlightCenter", null, new Vector3(0, 0, -22), "PlayerFlightCenter");
+		Obj("MothershipPlayerCenter", null, new Vector3(0, 12, -5), "MothershipPlayerCenter");
+		Obj("MothershipEarthCenter", null, new Vector3(30, 12, -60), "MothershipEarthCenter");
 
 		// the battlement: the player and its HUD
 		GameObject battlement = Obj("Battlement", null, battlementAt);
@@ -211,7 +211,7 @@ public static class Scenes
 		GameObject mothershipMissile = Body(Obj("MothershipMissile", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(MothershipMissileBehavior)), 0.6f);
 		GameObject ship = Body(Obj("Mothership", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(MothershipBehavior)), 8f);
 		ship.GetComponent<DamageController>().health = 2000f;
-		ship.rigidbody.mass = 50000f;
+		ship.rigidbody.mass = 5000f;
 		var ms = ship.GetComponent<MothershipBehavior>();
 		ms.enemySpawnSounds = ms.missileSounds = ms.bombSounds = ms.deathrayFireSounds = Clips();
 		ms.deathrayChargeSound = ms.changeStateSound = Clips()[0];
@@ -221,8 +221,8 @@ public static class Scenes
 		ms.BruteSpawner = bruteSpawner;
 		ms.EliteSpawner = eliteSpawner;
 		ms.deathrayProjectile = Prefab(ray);
-		ms.deathrayCharge = Obj("deathrayCharge", ship.transform, new Vector3(0, 0, -9), null, typeof(ParticleSystem));
-		Obj("SpawnTarget", ship.transform, new Vector3(0, 0, -12), "SpawnTarget");
+		ms.deathrayCharge = Obj("deathrayCharge", ship.transform, new Vector3(0, 0, -12), null, typeof(ParticleSystem));
+		Obj("SpawnTarget", ship.transform, new Vector3(0, 0, -14), "SpawnTarget");
 		Obj("MissileSpawn", ship.transform, new Vector3(4, 0, -9), "MissileSpawn");
 		Obj("BombSpawn", ship.transform, new Vector3(-4, 0, -9), "BombSpawn");
 		GameObject mothershipSpawner = Prefab(Obj("MothershipSpawner", null, Vector3.zero, "spawner", typeof(MothershipSpawner)));

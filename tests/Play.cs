@@ -45,3 +45,18 @@ public class Play
 		+ "click upgradeInfo1Ok\nclick upgradeInfo2Ok\nclick startWave\nclick hudInfoOk\nclick hudInfo2Ok\nclick hudInfo3Ok\n"
 		+ "click controlsInfoOk\nclick controlsInfo2Ok";
 }
+
+public static class PlayAt
+{
+	/// <summary>Loads the level from a save file through the opener's loadGame and starts its wave.</summary>
+	public static Play Level(string level, string scene = "main")
+	{
+		var play = new Play(scene);
+		var lines = new string[30];
+		for (int i = 0; i < lines.Length; i++) lines[i] = "0";
+		lines[0] = level; lines[3] = "100";
+		System.IO.File.WriteAllLines(System.IO.Path.Combine(play.DataPath, "save", "save.txt"), lines);
+		play.Type("wait 0.2\nclick loadGame\nwait 0.2\nclick introContinue\nclick startWave");
+		return play;
+	}
+}

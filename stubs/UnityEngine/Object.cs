@@ -96,7 +96,7 @@ namespace UnityEngine
 		}
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		/// <summary>Live: in the scene, not a prefab template, active and not destroyed.</summary>
-		internal bool live { get { return !destroyed && !isAsset && activeInHierarchy; } }
+		internal bool live { get { return !destroyed && !transform.root.gameObject.isAsset && activeInHierarchy; } }
 
 		public void SetActive(bool value)
 		{
