@@ -148,3 +148,170 @@ public class GameTests
 		Assert.Contains("text Output: \n", text);
 	}
 }
+
+public class GameFlowTests
+{
+	[Fact]
+	public void AfterLevelFiveTheGameIsBeatenSummedUpCreditedAndRestarts()
+	{
+		var play = PlayAt.Level("level5.txt");
+		var player = Play.Get<playerController>("Player");
+		player.laserDamageLevel = 3;
+		play.Type("wait 5.2\nset Mothership(Clone) DamageController health 0\nwait 20.2");
+		string text = play.Type("click LevelSummaryContinue\nwait 0.1");
+		Assert.Contains("text Output: You beat the game!", text);
+		text = play.Type("wait 3");
+		Assert.Contains("text summaryText: Total Asteroids Killed:", text);
+		play.Type("click GameSummaryContinue");
+		Assert.NotNull(Play.Find("Credits(Clone)"));
+		text = play.Type("click gameRestart\nwait 0.2");
+		Assert.Contains("text levelText: level1", text);
+		Assert.NotNull(Play.Find("Level1Intro(Clone)"));
+		Assert.Null(Play.Find("Credits(Clone)"));
+		Assert.Equal(0f, player.laserDamageLevel);
+		Assert.Equal(100f, player.money);
+	}
+
+	[Fact]
+	public void TutorialHelpPagesLeadToItsWeaponMenu()
+	{
+		var play = new Play("tutorial");
+		play.Type("wait 0.2");
+		Assert.NotNull(Play.Find("Instructions(Clone)"));
+		Assert.Contains("text helpText: 1: Earth health", play.Type("click helpContinue\nclick helpContinue"));
+		play.Type("click helpContinue");
+		Assert.Null(Play.Find("Instructions(Clone)"));
+		Assert.NotNull(Play.Find("WeaponMenu(Clone)"));
+		play.Type("click startWave");
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void TutorialHintsShowTheirArrowsAndHelpStartsThemAgain()
+	{
+		var play = new Play("main");
+		play.Type("wait 0.2\nclick openerContinue\nwait 0.2\nclick level1IntroContinue");
+		Assert.NotNull(Play.Find("weaponMenuInfo(Clone)"));
+		play.Type("click weaponInfoOk");
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("arrow").Length);
+		play.Type("click equipInfo1Ok\nclick equipInfo2Ok");
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("arrow").Length);
+		play.Type("click startWave");
+		Assert.NotNull(Play.Find("WeaponMenu(Clone)"));
+		play.Type("click help");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("arrow"));
+		Assert.NotNull(Play.Find("weaponMenuInfo(Clone)"));
+	}
+
+	[Fact]
+	public void HullAtZeroFailsLowersItsDifficultyAndKeepsMoneyByTheKeepLevel()
+	{
+		var play = new Play("main");
+		play.Type(Play.ToLevel1Wave + "\nwait 1");
+		var player = Play.Get<playerController>("Player");
+		player.money = 160;
+		string text = play.Type("set Player playerController health 0\nwait 0.1");
+		Assert.Contains("text Output: Level Failed...\\nYour Hull Was Destroyed!", text);
+		play.Type("wait 5.3");
+		Assert.Equal(0.875f, player.damageResistance);
+		Assert.Equal(100f, player.money);
+		Assert.Equal(player.maxHealth, player.health);
+		Assert.NotNull(Play.Find("Level1Intro(Clone)"));
+	}
+
+	[Fact]
+	public void HealthRegeneratesUpToItsMaximum()
+	{
+		var play = new Play("main");
+		play.Type(Play.ToLevel1Wave);
+		var player = Play.Get<playerController>("Player");
+		play.Type("set Player playerController healthRegen 0.5\nset Player playerController health 70\nwait 0.1");
+		Assert.InRange(player.health, 71.5f, 72.6f);
+		play.Type("wait 1");
+		Assert.Equal(player.maxHealth, player.health);
+	}
+
+	[Fact]
+	public void APassedLevelRaisesDifficultyByTheHealthLeft()
+	{
+		var play = new Play("main");
+		// a short level 2 of asteroids alone
+		System.IO.File.WriteAllText(System.IO.Path.Combine(play.DataPath, "levels", "level2.txt"), "5\nlevel3.txt\nasteroidSpawner,0,20,90,1,2,0,5,Earth\n");
+		play = PlayAt.Level("level2.txt", play);
+		var player = Play.Get<playerController>("Player");
+		var earth = Play.Get<EarthBehavior>("Earth");
+		play.Type("set Earth EarthBehavior healthRegen 1000\nset Player playerController healthRegen 1000\nwait 5.1");
+		Assert.True(player.levelPassed);
+		play.Type("wait 4.1\nclick LevelSummaryContinue\nwait 0.2\nclick introContinue\nclick startWave");
+		// full health: three steps down the table, to resistance level -3
+		Assert.Equal(1.375f, player.damageResistance);
+		Assert.Equal(1.375f, earth.damageResistance);
+		Assert.Equal(-1f, player.playerSpawnMod + player.earthSpawnMod);
+	}
+
+	[Fact]
+	public void EachFinishedLevelWritesARecordToTheRunLog()
+	{
+		var play = new Play("main");
+		play.Type(Play.ToLevel1Wave + "\nwait 31");
+		string[] runs = System.IO.Directory.GetFiles(System.IO.Path.Combine(play.DataPath, "data"), "run*.txt");
+		Assert.Single(runs);
+		string log;
+		using (var s = new System.IO.FileStream(runs[0], System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+			log = new System.IO.StreamReader(s).ReadToEnd();
+		Assert.Contains("level1.txt", log);
+		Assert.Contains("Passed? True", log);
+	}
+
+	[Fact]
+	public void HudShowsMoneyLevelHealthProgressAndIndicators()
+	{
+		var play = PlayAt.Level("level5.txt");
+		play.Type("wait 1");
+		Assert.Equal("level5", Play.Get<TextMesh>("levelText").text);
+		Assert.Equal("100.00", Play.Get<TextMesh>("moneyText").text);
+		var earthBar = Play.Get<Renderer>("earfHealthBar");
+		play.Type("set Earth EarthBehavior health 80\nwait 0.02");
+		Assert.Equal(0.5f, earthBar.material.GetFloat("_Clip"), 2);
+		Assert.InRange(Play.Get<Renderer>("levelProgressBar").material.GetFloat("_Clip"), 0.01f, 0.05f);
+		Assert.False(Play.Get<Renderer>("mothershipIcon").enabled);
+		play.Type("set Earth EarthBehavior healthRegen 1000\nset Player playerController healthRegen 1000\nwait 5");
+		Assert.True(Play.Get<Renderer>("mothershipIcon").enabled);
+		Assert.Equal(1f, Play.Get<Renderer>("mothershipHealthBar").material.GetFloat("_Clip"));
+		Assert.False(Play.Get<Renderer>("timeUpIcon").enabled);
+		play.Type("wait 55");
+		Assert.True(Play.Get<Renderer>("timeUpIcon").enabled);
+	}
+
+	[Fact]
+	public void WeaponMarkersFollowTheEquippedWeapons()
+	{
+		var play = new Play("main");
+		play.Type(Play.ToLevel1Wave.Substring(0, Play.ToLevel1Wave.IndexOf("click startWave")) + "\nclick rightBlackhole\nwait 0.02");
+		Vector3 at = Play.Find("rightBlackhole").transform.position + new Vector3(0, 0, -0.18f);
+		Assert.True(Vector3.Distance(at, Play.Find("rightWeaponMarker").transform.position) < 1E-4f);
+		Assert.Equal(playerController.shotTypes.blackHole, Play.Get<playerController>("Player").rightShotType);
+	}
+
+	[Fact]
+	public void StylusPoseAndButtonsReachTheScriptsAndGrabPullsABody()
+	{
+		var play = new Play("main");
+		play.Type(Play.ToLevel1Wave + "\nwait 4");
+		var stylus = (myStylus)Object.FindObjectOfType(typeof(myStylus));
+		play.Type("move 1 2 -39\naim 1 2 0\npress 2\nwait 0.02");
+		Assert.Equal(new Vector3(1, 2, -39), stylus.stylusPosition);
+		Assert.Equal(Vector3.forward, stylus.stylusForward);
+		Assert.True(stylus.buttons[2]);
+		play.Type("release 2\nset Stylus stylusGrab shouldVibrate true");
+		Vector3 a = ((AsteroidBehavior)Object.FindObjectOfType(typeof(AsteroidBehavior))).transform.position;
+		play.Type("aim " + a.x + " " + a.y + " " + a.z);
+		Physics.Raycast(stylus.stylusPosition, (a - stylus.stylusPosition).normalized, out RaycastHit hit);
+		Transform grabbed = hit.collider.transform;
+		play.Type("press 0\nwait 0.02");
+		Assert.True(((ZSCore)Object.FindObjectOfType(typeof(ZSCore))).stylusVibrating);
+		Vector3 aside = stylus.stylusPosition + Vector3.Distance(grabbed.position, stylus.stylusPosition) * Vector3.right;
+		play.Type("aim " + aside.x + " " + aside.y + " " + aside.z + "\nwait 3");
+		Assert.True(Vector3.Distance(grabbed.position, aside) < 3f);
+	}
+}

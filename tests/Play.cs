@@ -49,9 +49,9 @@ public class Play
 public static class PlayAt
 {
 	/// <summary>Loads the level from a save file through the opener's loadGame and starts its wave.</summary>
-	public static Play Level(string level, string scene = "main")
+	public static Play Level(string level, Play play = null)
 	{
-		var play = new Play(scene);
+		play = play ?? new Play("main");
 		var lines = new string[30];
 		for (int i = 0; i < lines.Length; i++) lines[i] = "0";
 		lines[0] = level; lines[3] = "100";

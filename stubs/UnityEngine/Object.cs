@@ -46,7 +46,7 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && destroyed; }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
+		public override string ToString() { return (this is Component c && c.gameObject != null ? c.gameObject.name : name) + " (" + GetType().Name + ")"; }
 
 		public static Object Instantiate(Object original) { return Scene.Clone(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
