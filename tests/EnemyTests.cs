@@ -64,7 +64,9 @@ public class EnemyTests
 		Assert.True(fired);
 		play.Type("set Mothership(Clone) DamageController health 1700\nwait 0.1");
 		Assert.NotNull(Play.Find("SpawnTarget/ScoutSpawner(Clone)"));
-		play.Type("set Mothership(Clone) DamageController health 1600\nwait 3.5");
+		play.Type("set Mothership(Clone) DamageController health 1600\nwait 2.9");
+		Assert.False(Any<deathRay>());
+		play.Type("wait 0.2");
 		Assert.True(Any<deathRay>());
 		string text = play.Type("set Mothership(Clone) DamageController health 0\nwait 0.1");
 		Assert.Contains("text Output: Level Passed!", text);

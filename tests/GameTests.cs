@@ -45,20 +45,23 @@ public class GameTests
 		play.Type("wait 0.2\nclick openerContinue\nwait 0.2");
 		string save = Path.Combine(play.DataPath, "save", "save.txt");
 		Assert.Equal("level1.txt", File.ReadAllLines(save)[0]);
+		play.Type(Play.ToLevel1Wave.Substring(Play.ToLevel1Wave.IndexOf("click level1IntroContinue")).Replace("click startWave", "click rightBounce\nclick ballMenu(Clone)/ballBounceLevel/upgradePlus\nclick startWave"));
+		play.Type("wait 35.2\nclick LevelSummaryContinue\nwait 0.2");
+		Assert.Equal("level2.txt", File.ReadAllLines(save)[0]);
 
-		string[] lines = File.ReadAllLines(save);
-		lines[0] = "level3.txt"; lines[1] = "3"; lines[2] = "2"; lines[3] = "275"; lines[6] = "2"; lines[22] = "14";
-		File.WriteAllLines(save, lines);
+		var saved = Play.Get<playerController>("Player");
+		float money = saved.money;
 		play = new Play("main");
 		File.Copy(save, Path.Combine(play.DataPath, "save", "save.txt"));
 		string text = play.Type("wait 0.2\nclick loadGame\nwait 0.2");
-		Assert.Contains("text levelText: level3", text);
+		Assert.Contains("text levelText: level2", text);
 		var player = Play.Get<playerController>("Player");
-		Assert.Equal(playerController.shotTypes.blackHole, player.leftShotType);
+		Assert.Equal(playerController.shotTypes.laser, player.leftShotType);
 		Assert.Equal(playerController.shotTypes.ball, player.rightShotType);
-		Assert.Equal(275f, player.money);
-		Assert.Equal(2f, player.laserCooldownLevel);
-		Assert.NotNull(Play.Find("Level3Intro(Clone)"));
+		Assert.Equal(money, player.money);
+		Assert.Equal(1f, player.ballBounceLevel);
+		Assert.NotNull(Play.Find("Level2Intro(Clone)"));
+		Assert.Null(Play.Find("Saving(Clone)"));
 	}
 
 	[Fact]
@@ -86,6 +89,10 @@ public class GameTests
 		Assert.NotNull(Play.Find("sphereInfoPanel(Clone)"));
 		play.Type("click InfoOk");
 		Assert.Null(Play.Find("sphereInfoPanel(Clone)"));
+		player.money = 1000;
+		for (int i = 0; i < 4; i++) play.Type("click ballMenu(Clone)/ballCooldownLevel/upgradePlus");
+		Assert.Equal(4f, player.ballCooldownLevel);
+		Assert.Equal(850f, player.money);
 	}
 
 	[Fact]
@@ -313,5 +320,46 @@ public class GameFlowTests
 		Vector3 aside = stylus.stylusPosition + Vector3.Distance(grabbed.position, stylus.stylusPosition) * Vector3.right;
 		play.Type("aim " + aside.x + " " + aside.y + " " + aside.z + "\nwait 3");
 		Assert.True(Vector3.Distance(grabbed.position, aside) < 3f);
+	}
+
+	[Fact]
+	public void RepeatedFailsStepDownTheDifficultyTable()
+	{
+		var play = new Play("main");
+		play.Type(Play.ToLevel1Wave);
+		var player = Play.Get<playerController>("Player");
+		string again = Play.ToLevel1Wave.Substring(Play.ToLevel1Wave.IndexOf("click level1IntroContinue"));
+		play.Type("set Player playerController health 0\nwait 5.3\n" + again + "\nset Player playerController health 0\nwait 5.3\n" + again);
+		// two fails: resistance level 2, money rate 1, spawn modifier 0.5
+		Assert.Equal(0.75f, player.damageResistance);
+		Assert.Equal(1f, player.hullMoneyRate);
+		Assert.Equal(0.5f, ((LevelLoader)Object.FindObjectOfType(typeof(LevelLoader))).spawnMod);
+		Assert.Equal(0f, player.healthRegen);
+		play.Type("set Player playerController health 0\nwait 5.3\n" + again);
+		// three: regeneration level 1 and money keep level 1
+		Assert.Equal(0.005f, player.healthRegen);
+	}
+
+	[Fact]
+	public void EachSpawnerLineOfALevelFileMakesItsSpawner()
+	{
+		var play = new Play("main");
+		System.IO.File.WriteAllText(System.IO.Path.Combine(play.DataPath, "levels", "level3.txt"), "20\nlevel4.txt\n"
+			+ "asteroidSpawner,1,2,3,0.5,1.5,0,10,Earth\nscoutSpawner,4,5,6,2,3,1,11,Player\nbruteSpawner,7,8,9,3,4,2,12,Earth\n"
+			+ "eliteSpawner,10,11,12,4,5,3,13,Player\nmothershipSpawner,13,14,15,6\n");
+		PlayAt.Level("level3.txt", play);
+		var a = (asteroidSpawner)Object.FindObjectOfType(typeof(asteroidSpawner));
+		Assert.Equal(new Vector3(1, 2, 3), a.transform.position);
+		Assert.Equal((0.5f, 1.5f, 0f, 10f, "Earth"), (a.minTime, a.maxTime, a.startTime, a.endTime, a.target));
+		var s = (ScoutSpawner)Object.FindObjectOfType(typeof(ScoutSpawner));
+		Assert.Equal(new Vector3(4, 5, 6), s.transform.position);
+		Assert.Equal((2f, 3f, 1f, 11f, "Player"), (s.minTime, s.maxTime, s.startTime, s.endTime, s.target));
+		var b = (BruteSpawner)Object.FindObjectOfType(typeof(BruteSpawner));
+		Assert.Equal((3f, 4f, 2f, 12f, "Earth"), (b.minTime, b.maxTime, b.startTime, b.endTime, b.target));
+		var e = (EliteSpawner)Object.FindObjectOfType(typeof(EliteSpawner));
+		Assert.Equal((4f, 5f, 3f, 13f, "Player"), (e.minTime, e.maxTime, e.startTime, e.endTime, e.target));
+		var m = (MothershipSpawner)Object.FindObjectOfType(typeof(MothershipSpawner));
+		Assert.Equal(new Vector3(13, 14, 15), m.transform.position);
+		Assert.Equal(6f, m.startTime);
 	}
 }

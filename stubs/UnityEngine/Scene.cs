@@ -85,7 +85,7 @@ namespace UnityEngine
 		/// <summary>The key reads as down during the next frame.</summary>
 		public static void PressKey(KeyCode key) { Input.next.Add(key); }
 
-		/// <summary>Destroys every object and resets time, for a fresh start.</summary>
+		/// <summary>Destroys every object and resets time and the random numbers, for a fresh start.</summary>
 		public static void Reset()
 		{
 			Scene.Clear();
@@ -97,6 +97,7 @@ namespace UnityEngine
 			Input.next.Clear();
 			Input.down.Clear();
 			Errors.Clear();
+			Random.seed = 0;
 		}
 
 		/// <summary>Destroys every object and builds the named scene with the registered loader.</summary>
