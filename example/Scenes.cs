@@ -41,6 +41,7 @@ public static class Scenes
 	static GameObject Panel(string name, string tag, float z, params string[] buttons)
 	{
 		GameObject p = Obj(name, null, Vector3.zero, tag, typeof(MeshRenderer), typeof(menuScaler));
+		p.transform.localScale = Vector3.one * 0.07f;
 		for (int i = 0; i < buttons.Length; i++) Button(p.transform, buttons[i], (i - (buttons.Length - 1) / 2f) * 0.6f, z);
 		return Prefab(p);
 	}
@@ -332,6 +333,7 @@ public static class Scenes
 	static GameObject WeaponMenu()
 	{
 		GameObject m = Obj("WeaponMenu", null, Vector3.zero, "weaponMenu", typeof(MeshRenderer), typeof(weaponMenuScaler), typeof(shopMenuInit));
+		m.transform.localScale = new Vector3(0.14f, 0.07f, 0.07f);
 		string[] kinds = { "Laser", "Missile", "Bounce", "Blackhole" };
 		for (int i = 0; i < kinds.Length; i++)
 		{

@@ -96,7 +96,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void PauseMenuPausesResumesAndTogglesFog()
+	public void PauseMenuResumesRestartsShowsControlsOptionsAndQuits()
 	{
 		var play = new Play("main");
 		play.Type(Play.ToLevel1Wave);
@@ -110,6 +110,17 @@ public class GameTests
 		play.Type("click optionsBack\nclick pauseResume");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(Play.Find("PauseMenu(Clone)"));
+		play.Type("key P\nclick pauseControls");
+		Assert.NotNull(Play.Find("hudInfo(Clone)"));
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("arrow").Length);
+		play.Type("click hudInfoOk\nclick hudInfo2Ok\nclick hudInfo3Ok\nclick controlsInfoOk\nclick controlsInfo2Ok");
+		Assert.Equal(1f, Time.timeScale);
+		play.Type("key P\nclick pauseRestart\nwait 0.2");
+		Assert.NotNull(Play.Find("Level1Intro(Clone)"));
+		play.Type("click level1IntroContinue\nclick weaponInfoOk\nkey P");
+		Assert.Null(Play.Find("PauseMenu(Clone)"));
+		play.Type("click equipInfo1Ok\nclick equipInfo2Ok\nclick upgradeInfo1Ok\nclick upgradeInfo2Ok\nclick startWave\nclick hudInfoOk\nclick hudInfo2Ok\nclick hudInfo3Ok\nclick controlsInfoOk\nclick controlsInfo2Ok\nkey P\nclick pauseQuit");
+		Assert.True(play.Quit);
 	}
 
 	[Fact]
