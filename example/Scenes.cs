@@ -357,11 +357,35 @@ public static class Scenes
 		return Prefab(m);
 	}
 
-	/// <summary>The stylus, and a FireWeapons with its projectile; the components' issues add to it.</summary>
+	/// <summary>A UI control in the scene: a proxy of the given type and size, a metre from the stylus.</summary>
+	static ZSUFrameworkControlProxy Proxy(string name, Vector3 at, string type, Vector3 size, bool pointable = true)
+	{
+		GameObject go = Obj(name, null, at);
+		go.transform.localScale = Vector3.one * 0.001f;
+		if (pointable) Add<BoxCollider>(go).size = size;
+		var proxy = Add<ZSUFrameworkControlProxy>(go);
+		proxy.FrameworkControlType = type;
+		proxy.Size = size;
+		return proxy;
+	}
+
+	/// <summary>The stylus and the components built on it, facing the stylus along +z.</summary>
 	static void Samples()
 	{
 		GameObject stylus = Rig(Vector3.zero);
 		GameObject shot = Prefab(Body(Obj("SampleProjectile", null, Vector3.zero, "Projectile", typeof(KillProjectile)), 0.1f));
 		Add<FireWeapons>(stylus).m_projectile = shot;
+		Add<ZSUSimpleStylus>(Obj("SimpleStylus"));
+
+		var dialog = Proxy("ConfigurationSelector", new Vector3(-0.2f, 0, 1), "cytaVio.UI.Utility.SliderDialog", new Vector3(100, 300, 1));
+		var selector = Add<ZSUConfigurationSelector>(dialog.gameObject);
+		selector.Title = "Configurations";
+		selector.Configurations = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+			selector.Configurations[i] = Obj("Configuration" + i, null, new Vector3(-0.6f, 0.2f * (i - 1), 2), null, typeof(MeshRenderer));
+
+		var button = Proxy("ButtonProxy", new Vector3(0.2f, 0, 1), "cytaVio.UI.Utility.Button", new Vector3(100, 50, 1));
+		var tip = Proxy("ToolTip", new Vector3(0.2f, 0.06f, 1), "cytaVio.UI.Utility.Window", new Vector3(120, 40, 1), false);
+		Add<ZSUToolTip>(tip.gameObject).TargetProxy = button;
 	}
 }
