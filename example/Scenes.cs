@@ -387,5 +387,82 @@ public static class Scenes
 		var button = Proxy("ButtonProxy", new Vector3(0.2f, 0, 1), "cytaVio.UI.Utility.Button", new Vector3(100, 50, 1));
 		var tip = Proxy("ToolTip", new Vector3(0.2f, 0.06f, 1), "cytaVio.UI.Utility.Window", new Vector3(120, 40, 1), false);
 		Add<ZSUToolTip>(tip.gameObject).TargetProxy = button;
+		Tools();
+	}
+
+	static GameObject Block(string name, Vector3 at, float size)
+	{
+		GameObject block = Obj(name, null, at, null, typeof(MeshFilter), typeof(MeshRenderer));
+		Add<BoxCollider>(block).size = Vector3.one * size;
+		var mesh = new Mesh { name = "cube" };
+		var corners = new Vector3[8];
+		for (int i = 0; i < 8; i++)
+			corners[i] = 0.5f * size * new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1);
+		mesh.vertices = corners;
+		mesh.RecalculateBounds();
+		block.GetComponent<MeshFilter>().mesh = mesh;
+		return block;
+	}
+
+	/// <summary>The stylus tools: measuring, dragging, the pip camera and snapping.</summary>
+	static void Tools()
+	{
+		Add<ZSStylusSelector>(Obj("StylusSelector"));
+		Block("MeasureBlock", new Vector3(0, -0.25f, 1), 0.1f);
+		string[] kinds = { "Linear", "Angular" };
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject widget = Obj(kinds[i] + "Widget", null, Vector3.zero, null, typeof(ZSMeasureWidget), typeof(MeshRenderer));
+			widget.SetActive(false);
+			var tool = Add<ZSMeasureTool>(Obj(kinds[i] + "Measure"));
+			tool._isAngular = i == 1;
+			tool._toolButtons = new[] { 2 + i };
+			tool._widgets = new[] { widget.GetComponent<ZSMeasureWidget>() };
+		}
+		Add<ZSDragTool>(Obj("DragTool"))._toolButtons = new[] { 1 };
+
+		GameObject pip = Obj("PipCamera", null, new Vector3(0.35f, -0.25f, 1.2f), null, typeof(MeshRenderer), typeof(Animation), typeof(PipCamera));
+		pip.transform.localScale = Vector3.one * 0.1f;
+		Add<SphereCollider>(pip);
+		var camera = pip.GetComponent<PipCamera>();
+		camera.SpotLight = Obj("SpotLight", pip.transform, Vector3.zero, null, typeof(Light)).GetComponent<Light>();
+		camera.SpotLight.type = LightType.Spot;
+		camera.SpotLight.enabled = false;
+		camera.Canopy = Obj("Canopy", pip.transform, new Vector3(0, 0.6f, 0), null, typeof(MeshRenderer));
+		camera.BodyRenderer = pip.renderer;
+		camera.PlainMaterial = camera.BodyRenderer.sharedMaterial = Mat("Plain");
+		camera.SelectedMaterial = Mat("Selected");
+		camera.LitMaterial = Mat("Lit");
+		camera.LitAndSelectedMaterial = Mat("LitAndSelected");
+		var spline = Add<SplineDrawer>(Obj("Spline"));
+		spline.Knots = new Transform[5];
+		for (int i = 0; i < 5; i++)
+			spline.Knots[i] = Obj("Knot" + i, spline.transform, new Vector3(0.5f, 0.3f - 0.15f * i, 1.5f + 0.1f * i)).transform;
+
+		// the mates are in reach of the snaps, not of the stylus's ray
+		GameObject mate = Obj("FixedMate", null, new Vector3(-0.5f, 0.1f, 1.2f));
+		mate.layer = Physics.IgnoreRaycastLayer;
+		mate.transform.rotation = Quaternion.Euler(0, 0, 30);
+		var mateCollider = Add<SphereCollider>(mate);
+		mateCollider.radius = 0.01f;
+		mateCollider.isTrigger = true;
+		GameObject fixedBlock = Block("FixedSnapBlock", new Vector3(-0.5f, -0.3f, 1.2f), 0.1f);
+		Add<Rigidbody>(fixedBlock).isKinematic = true;
+		var fixedSnap = Add<FixedSnap>(Obj("FixedSnapPoint", fixedBlock.transform, new Vector3(0, 0.05f, 0)));
+		fixedSnap.mateObject = mate;
+
+		GameObject floor = Obj("CoplanarMate", null, new Vector3(0, -0.6f, 1.2f));
+		floor.layer = Physics.IgnoreRaycastLayer;
+		var floorCollider = Add<BoxCollider>(floor);
+		floorCollider.size = new Vector3(1, 0.01f, 1);
+		floorCollider.isTrigger = true;
+		GameObject flatBlock = Block("CoplanarSnapBlock", new Vector3(0, -0.3f, 2.4f), 0.1f);
+		Add<Rigidbody>(flatBlock).isKinematic = true;
+		GameObject face = Obj("CoplanarSnapPoint", flatBlock.transform, new Vector3(0, -0.05f, 0));
+		face.transform.localRotation = Quaternion.Euler(180, 0, 0);
+		var coplanar = Add<CoplanarSnap>(face);
+		coplanar.mateObject = floor;
+		coplanar.snapMargin = 0.02f;
+		coplanar.Polygon = new[] { new Vector2(-0.05f, -0.05f), new Vector2(0.05f, -0.05f), new Vector2(0.05f, 0.05f), new Vector2(-0.05f, 0.05f) };
 	}
 }

@@ -2,7 +2,7 @@
  * Stand-in for the game engine (not the engine itself): plain physics. Colliders are their
  * bounding spheres; rigid bodies move by velocity, forces and angular velocity, with no gravity and
  * no bounce. Overlaps that begin raise OnTriggerEnter or OnCollisionEnter; casts skip a collider
- * that they start inside.
+ * that they start inside, and objects in the Ignore Raycast layer.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -126,6 +126,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		/// <summary>Casts pass over objects in this layer, as the engine's default mask does.</summary>
+		public const int IgnoreRaycastLayer = 2;
 		internal static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
 		static Collider[] Colliders()
@@ -222,6 +224,7 @@ namespace UnityEngine
 			float best = Mathf.Infinity;
 			foreach (Collider c in Colliders())
 			{
+				if (c.gameObject.layer == IgnoreRaycastLayer) continue;
 				Vector3 center = c.Center;
 				float cr = c.Radius, r = cr + radius;
 				Vector3 oc = center - origin;
