@@ -388,6 +388,13 @@ public static class Scenes
 		var tip = Proxy("ToolTip", new Vector3(0.2f, 0.06f, 1), "cytaVio.UI.Utility.Window", new Vector3(120, 40, 1), false);
 		Add<ZSUToolTip>(tip.gameObject).TargetProxy = button;
 		Tools();
+
+		// the stereo rig: left and right eye cameras under the core's camera, and animated settings
+		GameObject cam = GameObject.Find("ZSCore").GetComponent<ZSCore>().m_currentCamera;
+		string[] eyes = { "Left", "Right" };
+		for (int i = 0; i < 2; i++)
+			Obj(eyes[i] + "Camera", cam.transform, Vector3.zero, null, typeof(Camera), typeof(ZSCustomCamera)).GetComponent<ZSCustomCamera>().m_eye = (ZSCore.Eye)i;
+		Obj("CoreAnimation", null, Vector3.zero, null, typeof(ZSCoreAnimationTarget));
 	}
 
 	static GameObject Block(string name, Vector3 at, float size)
