@@ -30,6 +30,14 @@ public static class Scenes
 		return go;
 	}
 
+	/// <summary>An enemy or enemy shot: tag "destroyable", a rigid body and its health.</summary>
+	static GameObject Enemy(string name, Type behaviour, float radius, float health = 2f)
+	{
+		GameObject go = Body(Obj(name, null, Vector3.zero, "destroyable", typeof(DamageController), behaviour), radius);
+		go.GetComponent<DamageController>().health = health;
+		return go;
+	}
+
 	/// <summary>A button: tag "button", a small sphere collider, laid on the panel's XZ plane.</summary>
 	static GameObject Button(Transform panel, string name, float x, float z)
 	{
@@ -177,18 +185,15 @@ public static class Scenes
 		}
 		GameObject scoutLaser = Body(Obj("ScoutLaser", null, Vector3.zero, null, typeof(ScoutLaserBehavior), typeof(KillProjectile)), 0.3f);
 		scoutLaser.GetComponent<ScoutLaserBehavior>().sounds = Clips();
-		GameObject scout = Body(Obj("Scout", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(ScoutBehavior)), 1f);
-		scout.GetComponent<DamageController>().health = 4f;
+		GameObject scout = Enemy("Scout", typeof(ScoutBehavior), 1f, 4f);
 		scout.GetComponent<ScoutBehavior>().laser = Prefab(scoutLaser);
 		scout.GetComponent<ScoutBehavior>().sounds = Clips();
-		GameObject bomb = Body(Obj("BruteBomb", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(BruteBombBehavior)), 0.6f);
-		GameObject brute = Body(Obj("Brute", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(BruteBehavior)), 1.5f);
-		brute.GetComponent<DamageController>().health = 10f;
+		GameObject bomb = Enemy("BruteBomb", typeof(BruteBombBehavior), 0.6f);
+		GameObject brute = Enemy("Brute", typeof(BruteBehavior), 1.5f, 10f);
 		brute.GetComponent<BruteBehavior>().bomb = Prefab(bomb);
 		brute.GetComponent<BruteBehavior>().sounds = Clips();
-		GameObject eliteMissile = Body(Obj("EliteMissile", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(EliteMissileBehavior)), 0.5f);
-		GameObject elite = Body(Obj("Elite", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(EliteBehavior)), 1.2f);
-		elite.GetComponent<DamageController>().health = 8f;
+		GameObject eliteMissile = Enemy("EliteMissile", typeof(EliteMissileBehavior), 0.5f);
+		GameObject elite = Enemy("Elite", typeof(EliteBehavior), 1.2f, 8f);
 		elite.GetComponent<EliteBehavior>().missile = Prefab(eliteMissile);
 		elite.GetComponent<EliteBehavior>().fireSound = Clips()[0];
 
@@ -205,13 +210,11 @@ public static class Scenes
 		// the mothership
 		GameObject orbit = Obj("deathRayOrbit", null, Vector3.zero, null, typeof(TrailRenderer));
 		Add<SphereCollider>(orbit).radius = 0.2f;
-		GameObject ray = Body(Obj("DeathRay", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(deathRay)), 1f);
-		ray.GetComponent<DamageController>().health = 6f;
+		GameObject ray = Enemy("DeathRay", typeof(deathRay), 1f, 6f);
 		ray.GetComponent<deathRay>().orbit = Prefab(orbit);
 		ray.GetComponent<deathRay>().sounds = Clips();
-		GameObject mothershipMissile = Body(Obj("MothershipMissile", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(MothershipMissileBehavior)), 0.6f);
-		GameObject ship = Body(Obj("Mothership", null, Vector3.zero, "destroyable", typeof(DamageController), typeof(MothershipBehavior)), 8f);
-		ship.GetComponent<DamageController>().health = 2000f;
+		GameObject mothershipMissile = Enemy("MothershipMissile", typeof(MothershipMissileBehavior), 0.6f);
+		GameObject ship = Enemy("Mothership", typeof(MothershipBehavior), 8f, 2000f);
 		ship.rigidbody.mass = 5000f;
 		var ms = ship.GetComponent<MothershipBehavior>();
 		ms.enemySpawnSounds = ms.missileSounds = ms.bombSounds = ms.deathrayFireSounds = Clips();
