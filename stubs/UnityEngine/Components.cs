@@ -111,9 +111,7 @@ namespace UnityEngine
 	{
 		Vector3[] _positions = new Vector3[2];
 		public float startWidth = 1f, endWidth = 1f;
-		public void SetVertexCount(int count) { System.Array.Resize(ref _positions, count); }
 		public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-		public Vector3 GetPosition(int index) { return _positions[index]; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 	}
 
@@ -130,7 +128,6 @@ namespace UnityEngine
 				if (gameObject.live) Host.TextChanged?.Invoke(this);
 			}
 		}
-		public float characterSize = 1f;
 		public Color color = Color.white;
 	}
 
@@ -141,7 +138,6 @@ namespace UnityEngine
 		public LightType type = LightType.Point;
 		public float range = 10f;
 		public float intensity = 1f;
-		public float spotAngle = 30f;
 		public Color color = Color.white;
 	}
 
@@ -150,7 +146,6 @@ namespace UnityEngine
 		public float startSize = 1f;
 		public float startSpeed = 5f;
 		public float startLifetime = 5f;
-		public float emissionRate = 10f;
 		public bool isPlaying = true;
 		public int particleCount;
 		public void Play() { isPlaying = true; }
@@ -175,7 +170,6 @@ namespace UnityEngine
 			get { return _custom ? _projection : Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane); }
 			set { _projection = value; _custom = true; }
 		}
-		public void ResetProjectionMatrix() { _custom = false; }
 
 		public static Camera main
 		{
@@ -197,8 +191,6 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog;
-		public static Color fogColor = Color.gray;
-		public static float fogDensity = 0.01f;
 	}
 
 	public class AudioClip : Object
@@ -214,7 +206,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public float minDistance = 1f;
 		public float maxDistance = 500f;
 		public bool loop;

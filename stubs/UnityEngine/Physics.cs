@@ -19,7 +19,6 @@ namespace UnityEngine
 		public float mass = 1f;
 		public float drag;
 		public bool isKinematic;
-		public bool useGravity = true;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
@@ -206,14 +205,6 @@ namespace UnityEngine
 		{
 			return SphereCast(origin, 0f, direction, out hitInfo, maxDistance);
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-		{
-			return SphereCast(origin, 0f, direction, out RaycastHit _, maxDistance);
-		}
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
-		{
-			return SphereCast(ray.origin, 0f, ray.direction, out hitInfo, maxDistance);
-		}
 
 		/// <summary>The nearest collider that a sphere moved along the direction touches.</summary>
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
@@ -243,10 +234,6 @@ namespace UnityEngine
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo)
 		{
 			return SphereCast(origin, radius, direction, out hitInfo, Mathf.Infinity);
-		}
-		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
-		{
-			return SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance);
 		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)

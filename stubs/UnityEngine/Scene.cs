@@ -42,13 +42,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 	}
 
-	public static class Debug
-	{
-		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
-	}
-
 	/// <summary>
 	/// The host's side of the stand-in: it builds scenes, marks prefab templates and steps frames.
 	/// </summary>
