@@ -54,7 +54,6 @@ namespace UnityEngine
 		{
 			return Scene.Clone(original, t => { t.position = position; t.rotation = rotation; });
 		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Scene.Clone(original, null); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t)
@@ -64,8 +63,6 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type) { return Scene.FindComponents(type).FirstOrDefault(); }
 		public static Object[] FindObjectsOfType(Type type) { return Scene.FindComponents(type).ToArray(); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return Scene.FindComponents(typeof(T)).Cast<T>().ToArray(); }
 	}
 
 	public sealed class GameObject : Object
@@ -164,7 +161,6 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, type, includeInactive, list);
 		}
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -180,10 +176,6 @@ namespace UnityEngine
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
 		{
 			for (Transform t = transform; t != null; t = t.parent) t.gameObject.SendMessage(methodName, value, options);
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (MonoBehaviour m in GetComponentsInChildren<MonoBehaviour>()) Messages.Call(m, methodName, value);
 		}
 
 		public static GameObject Find(string name)
@@ -243,10 +235,6 @@ namespace UnityEngine
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			gameObject.SendMessageUpwards(methodName, value, options);
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			gameObject.BroadcastMessage(methodName, value, options);
 		}
 
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
@@ -318,7 +306,6 @@ namespace UnityEngine
 			_parent = value;
 			if (value != null) value.children.Add(this);
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (worldPositionStays) parent = p; else SetParentKeepLocal(p);
@@ -360,16 +347,14 @@ namespace UnityEngine
 			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
 		public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
 
-		public void Translate(Vector3 v) { position += rotation * v; }
-		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 		public void Rotate(Vector3 eulers, Space space)
 		{
