@@ -15,15 +15,11 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
-		public static int frameCount { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
 	}
 
 	public static class Application
 	{
 		public static string dataPath { get; set; } = "Assets";
-		public static string loadedLevelName { get; internal set; } = "";
-		public static bool isPlaying { get { return true; } }
 		public static void LoadLevel(string name) { Host.pendingLevel = name; }
 		public static void Quit() { Host.quitRequested = true; }
 	}
@@ -55,8 +51,6 @@ namespace UnityEngine
 		public static Action<string> SceneLoader;
 		/// <summary>Called whenever a TextMesh's text changes.</summary>
 		public static Action<TextMesh> TextChanged;
-		/// <summary>Exceptions that scripts threw; the frame goes on, as the engine's does.</summary>
-		public static readonly List<string> Errors = new List<string>();
 
 		public static bool QuitRequested { get { return quitRequested; } }
 
@@ -84,12 +78,10 @@ namespace UnityEngine
 			Scene.Clear();
 			Time.time = 0f;
 			Time.timeScale = 1f;
-			Time.frameCount = 0;
 			quitRequested = false;
 			pendingLevel = null;
 			Input.next.Clear();
 			Input.down.Clear();
-			Errors.Clear();
 			Random.seed = 0;
 		}
 
@@ -97,15 +89,13 @@ namespace UnityEngine
 		public static void LoadLevel(string name)
 		{
 			Scene.Clear();
-			Application.loadedLevelName = name;
 			Build(() => SceneLoader?.Invoke(name));
 		}
 
 		internal static void Report(Exception e, Object target, string method)
 		{
-			string line = e.GetType().Name + ": " + e.Message + " (" + target.GetType().Name + "." + method + " on " + (target is Component c && c.gameObject != null ? c.gameObject.name : "?") + ")";
-			Errors.Add(line);
-			Console.Error.WriteLine(line + Environment.NewLine + e.StackTrace);
+			// the engine logs a script's exception and goes on with the frame
+			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + " (" + target.GetType().Name + "." + method + " on " + target.name + ")" + Environment.NewLine + e.StackTrace);
 		}
 
 		/// <summary>Runs frames for the given seconds of fixed steps.</summary>
@@ -118,7 +108,6 @@ namespace UnityEngine
 		/// <summary>One frame: one fixed step of scaled time.</summary>
 		public static void Step()
 		{
-			Time.frameCount++;
 			Input.down.Clear();
 			Input.down.UnionWith(Input.next);
 			Input.next.Clear();
@@ -134,7 +123,6 @@ namespace UnityEngine
 			float dt = Time.fixedDeltaTime * Time.timeScale;
 			Time.deltaTime = dt;
 			Time.time += dt;
-			Time.realtimeSinceStartup += Time.fixedDeltaTime;
 			if (Time.timeScale > 0f)
 			{
 				Scene.Broadcast("FixedUpdate");
