@@ -19,6 +19,8 @@ public class Play
 		DataPath = Path.Combine(Path.GetTempPath(), "spacedefence-" + Guid.NewGuid().ToString("N"));
 		string assets = AppContext.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(assets, "Assets", "levels"))) assets = Path.GetDirectoryName(assets);
+		string path = DataPath;
+		AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(path, true);
 		Directory.CreateDirectory(Path.Combine(DataPath, "levels"));
 		Directory.CreateDirectory(Path.Combine(DataPath, "save"));
 		Directory.CreateDirectory(Path.Combine(DataPath, "data"));
