@@ -68,12 +68,12 @@ public static class Scenes
 	}
 
 	/// <summary>The display, its camera and the stylus, at the battlement's place.</summary>
-	static GameObject Rig(Vector3 at)
+	static GameObject Rig(Vector3 at, float stylusAhead = 0f)
 	{
 		GameObject cam = Obj("Main Camera", null, at, "MainCamera", typeof(Camera));
 		ZSCore core = Add<ZSCore>(Obj("ZSCore"));
 		core.m_currentCamera = cam;
-		core.SetTrackerTargetWorldPose(ZSCore.TrackerTargetType.Primary, Matrix4x4.TRS(at, Quaternion.identity, Vector3.one));
+		core.SetTrackerTargetWorldPose(ZSCore.TrackerTargetType.Primary, Matrix4x4.TRS(at + Vector3.forward * stylusAhead, Quaternion.identity, Vector3.one));
 		GameObject stylus = Obj("Stylus", null, Vector3.zero, null, typeof(myStylus));
 		Obj("Reticle", cam.transform, new Vector3(0, 0, 0.3f), null, typeof(MeshRenderer), typeof(ReticleController));
 		return stylus;
@@ -93,7 +93,7 @@ public static class Scenes
 	static void Game(string levelFile)
 	{
 		Vector3 battlementAt = new Vector3(0, 0, -40);
-		GameObject stylus = Rig(battlementAt);
+		GameObject stylus = Rig(battlementAt, 2f);
 		var grab = Add<stylusGrab>(stylus);
 		Add<LineRenderer>(stylus);
 		Add<LineRenderer>(Obj("stylusSpin", stylus.transform));
@@ -113,21 +113,21 @@ public static class Scenes
 		Obj("MothershipPlayerCenter", null, new Vector3(0, 12, -5), "MothershipPlayerCenter");
 		Obj("MothershipEarthCenter", null, new Vector3(30, 12, -60), "MothershipEarthCenter");
 
-		// the battlement: the player and its HUD
+		// the battlement: the player, whose hull holds the point enemies aim at, and its HUD; the
+		// stylus starts in front of the hull, and casts pass over the hull to the menus inside it
 		GameObject battlement = Obj("Battlement", null, battlementAt);
 		GameObject playerObj = Obj("Player", battlement.transform, Vector3.zero, "Player", typeof(playerController));
-		var hull = Add<SphereCollider>(playerObj);
-		hull.radius = 2f;
-		hull.center = new Vector3(0, -3f, 0);
+		playerObj.layer = Physics.IgnoreRaycastLayer;
+		Add<SphereCollider>(playerObj);
 		playerController player = playerObj.GetComponent<playerController>();
 		GameObject hud = Obj("HUD", playerObj.transform, new Vector3(0, -0.1f, 0.3f));
 		hud.transform.localScale = new Vector3(0.16f, 0.09f, 0.1f);
 		GameObject panel = Obj("hudPanel", hud.transform);
 		Obj("earfHealthBar", panel.transform, new Vector3(-0.8f, 0.4f, 0), null, typeof(MeshRenderer), typeof(earthHealthBarController));
-		Obj("playerHealthBar", panel.transform, new Vector3(0.8f, 0.4f, 0), null, typeof(MeshRenderer));
+		Obj("playerHealthBar", panel.transform, new Vector3(0.8f, 0.4f, 0), null, typeof(MeshRenderer), typeof(playerBarController));
 		Obj("levelProgressBar", panel.transform, new Vector3(0, 0.45f, 0), null, typeof(MeshRenderer), typeof(levelProgressBar));
-		Obj("leftCooldownBar", panel.transform, new Vector3(-0.8f, -0.4f, 0), null, typeof(MeshRenderer));
-		Obj("rightCooldownBar", panel.transform, new Vector3(0.8f, -0.4f, 0), null, typeof(MeshRenderer));
+		Obj("leftCooldownBar", panel.transform, new Vector3(-0.8f, -0.4f, 0), null, typeof(MeshRenderer), typeof(playerBarController)).GetComponent<playerBarController>().bar = "left";
+		Obj("rightCooldownBar", panel.transform, new Vector3(0.8f, -0.4f, 0), null, typeof(MeshRenderer), typeof(playerBarController)).GetComponent<playerBarController>().bar = "right";
 		Obj("mothershipHealthBar", panel.transform, new Vector3(0, 0.35f, 0), null, typeof(MeshRenderer), typeof(mothershipHealthbar), typeof(showOnMothership));
 		Obj("mothershipIcon", panel.transform, new Vector3(-0.1f, 0.35f, 0), null, typeof(MeshRenderer), typeof(showOnMothership), typeof(hudIconScaleFix));
 		Obj("timeUpIcon", panel.transform, new Vector3(0.1f, 0.45f, 0), null, typeof(MeshRenderer), typeof(showOnLevelTimeUp), typeof(hudIconScaleFix));
@@ -136,8 +136,9 @@ public static class Scenes
 		Obj("hudMoneyIcon", panel.transform, new Vector3(0.4f, 0.4f, 0), null, typeof(MeshRenderer), typeof(hudIconScaleFix));
 
 		// player shots
-		GameObject laser = Prefab(Body(Obj("Laser", null, Vector3.zero, "Projectile", typeof(LaserBehavior)), 0.5f, trigger: true));
-		laser.rigidbody.isKinematic = true;
+		// a laser moves itself and casts ahead: no rigid body, and out of the other lasers' casts
+		GameObject laser = Prefab(Body(Obj("Laser", null, Vector3.zero, "Projectile", typeof(LaserBehavior)), 0.5f, trigger: true, rigid: false));
+		laser.layer = Physics.IgnoreRaycastLayer;
 		laser.GetComponent<LaserBehavior>().sounds = Clips();
 		GameObject missile = Prefab(Body(Obj("HomingMissile", null, Vector3.zero, "Projectile", typeof(homingMissileBehavior)), 0.5f));
 		GameObject hole = Body(Obj("BlackHole", null, Vector3.zero, "Projectile", typeof(blackHoleBehavior)), 1f, trigger: true);

@@ -139,6 +139,7 @@ public class Session
 	static string Text(object v, int depth)
 	{
 		if (v == null) return "null";
+		if (v is Material m) return m.ToString();
 		if (v is UnityEngine.Object o) return o ? o.name : "null";
 		if (v is string s) return "\"" + s.Replace("\n", "\\n") + "\"";
 		if (v is IEnumerable e) return "[" + string.Join(", ", e.Cast<object>().Select(x => Text(x, 0))) + "]";

@@ -478,9 +478,9 @@ public class buttonHandler : MonoBehaviour {
                 m.transform.parent = GameObject.FindGameObjectWithTag("weaponMenu").transform;
                 break;
             case "upgradeInfo2Ok":
-                Instantiate(upgradeInfo3, GameObject.FindGameObjectWithTag("Player").transform.position + new Vector3(0.7f, 0f, 0.05f), Quaternion.identity * Quaternion.Euler(90f, 180f, 0f));
                 destroyArrows();
                 destroySpecialInfo();
+                Instantiate(upgradeInfo3, GameObject.FindGameObjectWithTag("Player").transform.position + new Vector3(0.7f, 0f, 0.05f), Quaternion.identity * Quaternion.Euler(90f, 180f, 0f));
                 break;
             case "upgradeInfo3Ok":
                 destroyArrows();

@@ -48,6 +48,7 @@ public class myStylus : MonoBehaviour
 		stylusUp = trackerPose * Vector3.up;
 		stylusRight = trackerPose * Vector3.right;
 		stylusPosition = trackerPose * new Vector4(0,0,0,1);
+		stylusRotation = Quaternion.LookRotation(stylusForward, stylusUp);
 		
 		
 		//determine buttons

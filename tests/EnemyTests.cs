@@ -37,15 +37,19 @@ public class EnemyTests
 		var player = Play.Get<playerController>("Player");
 		var earth = Play.Get<EarthBehavior>("Earth");
 		bool laser = false, bomb = false, missile = false;
-		for (int i = 0; i < 90 && !(laser && bomb && missile); i++)
+		int hullHits = 0;
+		for (int i = 0; i < 90 && !(laser && bomb && missile && hullHits >= 3 && earth.health < earth.maxHealth); i++)
 		{
+			float health = player.health;
 			play.Type("wait 0.5");
 			laser |= Any<ScoutLaserBehavior>();
 			bomb |= Any<BruteBombBehavior>();
 			missile |= Any<EliteMissileBehavior>();
+			if (player.health < health) hullHits++;
 		}
 		Assert.True(laser && bomb && missile);
-		Assert.True(player.health < player.maxHealth || earth.health < earth.maxHealth);
+		Assert.True(hullHits >= 3);
+		Assert.True(earth.health < earth.maxHealth);
 	}
 
 	[Fact]

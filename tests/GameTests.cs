@@ -24,6 +24,7 @@ public class GameTests
 	{
 		var play = new Play("main");
 		string text = play.Type(Play.ToLevel1Wave);
+		Assert.DoesNotContain("error", text);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(Play.Find("Level1Intro(Clone)"));
 		text = play.Type("wait 31");
@@ -41,6 +42,8 @@ public class GameTests
 	[Fact]
 	public void StartingALevelSavesAndTheOpenerLoadsIt()
 	{
+		// the save file as shipped names no level: loading starts level 1
+		Assert.Contains("text levelText: level1", new Play("main").Type("wait 0.2\nclick loadGame\nwait 0.2"));
 		var play = new Play("main");
 		play.Type("wait 0.2\nclick openerContinue\nwait 0.2");
 		string save = Path.Combine(play.DataPath, "save", "save.txt");
@@ -52,7 +55,7 @@ public class GameTests
 		var saved = Play.Get<playerController>("Player");
 		float money = saved.money;
 		play = new Play("main");
-		File.Copy(save, Path.Combine(play.DataPath, "save", "save.txt"));
+		File.Copy(save, Path.Combine(play.DataPath, "save", "save.txt"), true);
 		string text = play.Type("wait 0.2\nclick loadGame\nwait 0.2");
 		Assert.Contains("text levelText: level2", text);
 		var player = Play.Get<playerController>("Player");
@@ -119,7 +122,7 @@ public class GameTests
 		Assert.NotNull(Play.Find("Level1Intro(Clone)"));
 		play.Type("click level1IntroContinue\nclick weaponInfoOk\nkey P");
 		Assert.Null(Play.Find("PauseMenu(Clone)"));
-		play.Type("click equipInfo1Ok\nclick equipInfo2Ok\nclick upgradeInfo1Ok\nclick upgradeInfo2Ok\nclick startWave\nclick hudInfoOk\nclick hudInfo2Ok\nclick hudInfo3Ok\nclick controlsInfoOk\nclick controlsInfo2Ok\nkey P\nclick pauseQuit");
+		play.Type("click equipInfo1Ok\nclick equipInfo2Ok\nclick upgradeInfo1Ok\nclick upgradeInfo2Ok\nclick upgradeInfo3Ok\nclick startWave\nclick hudInfoOk\nclick hudInfo2Ok\nclick hudInfo3Ok\nclick controlsInfoOk\nclick controlsInfo2Ok\nkey P\nclick pauseQuit");
 		Assert.True(play.Quit);
 	}
 
@@ -130,6 +133,10 @@ public class GameTests
 		play.Type(Play.ToLevel1Wave);
 		play.Type("aim 0 100 -40\npress 1\nwait 0.1");
 		Assert.Single(Object.FindObjectsOfType(typeof(homingMissileBehavior)));
+		var player = Play.Get<playerController>("Player");
+		Assert.InRange(player.rightCooldownFactor, 0.01f, 0.2f);
+		Assert.Equal(player.rightCooldownFactor, Play.Get<Renderer>("rightCooldownBar").material.GetFloat("_Clip"), 1);
+		Assert.Equal(1f, Play.Get<Renderer>("leftCooldownBar").material.GetFloat("_Clip"));
 		play.Type("wait 1.3");
 		Assert.Single(Object.FindObjectsOfType(typeof(homingMissileBehavior)));
 		play.Type("wait 0.2");
@@ -289,8 +296,9 @@ public class GameFlowTests
 		Assert.Equal("level5", Play.Get<TextMesh>("levelText").text);
 		Assert.Equal("100.00", Play.Get<TextMesh>("moneyText").text);
 		var earthBar = Play.Get<Renderer>("earfHealthBar");
-		play.Type("set Earth EarthBehavior health 80\nwait 0.02");
+		play.Type("set Earth EarthBehavior health 80\nset Player playerController health 20\nwait 0.02");
 		Assert.Equal(0.5f, earthBar.material.GetFloat("_Clip"), 2);
+		Assert.Contains("_Clip = 0.25", play.Type("show playerHealthBar"));
 		Assert.InRange(Play.Get<Renderer>("levelProgressBar").material.GetFloat("_Clip"), 0.01f, 0.05f);
 		Assert.False(Play.Get<Renderer>("mothershipIcon").enabled);
 		play.Type("set Earth EarthBehavior healthRegen 1000\nset Player playerController healthRegen 1000\nwait 5");
@@ -321,6 +329,10 @@ public class GameFlowTests
 		Assert.Equal(new Vector3(1, 2, -39), stylus.stylusPosition);
 		Assert.Equal(Vector3.forward, stylus.stylusForward);
 		Assert.True(stylus.buttons[2]);
+		Transform tip = Play.Find("stylusTip").transform;
+		Assert.True(Vector3.Distance(Vector3.forward, tip.up) < 1E-4f);
+		play.Type("aim 2 2 -39\nwait 0.02");
+		Assert.True(Vector3.Distance(Vector3.right, tip.up) < 1E-4f);
 		play.Type("release 2\nset Stylus stylusGrab shouldVibrate true");
 		Vector3 a = ((AsteroidBehavior)Object.FindObjectOfType(typeof(AsteroidBehavior))).transform.position;
 		play.Type("aim " + a.x + " " + a.y + " " + a.z);

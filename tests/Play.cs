@@ -21,11 +21,13 @@ public class Play
 		while (!Directory.Exists(Path.Combine(assets, "Assets", "levels"))) assets = Path.GetDirectoryName(assets);
 		string path = DataPath;
 		AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(path, true);
-		Directory.CreateDirectory(Path.Combine(DataPath, "levels"));
-		Directory.CreateDirectory(Path.Combine(DataPath, "save"));
 		Directory.CreateDirectory(Path.Combine(DataPath, "data"));
-		foreach (string f in Directory.GetFiles(Path.Combine(assets, "Assets", "levels")))
-			File.Copy(f, Path.Combine(DataPath, "levels", Path.GetFileName(f)));
+		foreach (string folder in new[] { "levels", "save" })
+		{
+			Directory.CreateDirectory(Path.Combine(DataPath, folder));
+			foreach (string f in Directory.GetFiles(Path.Combine(assets, "Assets", folder)))
+				File.Copy(f, Path.Combine(DataPath, folder, Path.GetFileName(f)));
+		}
 		_session = new Session(Output, DataPath);
 		_session.Start(scene);
 	}
@@ -44,7 +46,7 @@ public class Play
 
 	/// <summary>From the opener through level 1's intro and hints to a running wave.</summary>
 	public const string ToLevel1Wave = "wait 0.2\nclick openerContinue\nwait 0.2\nclick level1IntroContinue\nclick weaponInfoOk\nclick equipInfo1Ok\nclick equipInfo2Ok\n"
-		+ "click upgradeInfo1Ok\nclick upgradeInfo2Ok\nclick startWave\nclick hudInfoOk\nclick hudInfo2Ok\nclick hudInfo3Ok\n"
+		+ "click upgradeInfo1Ok\nclick upgradeInfo2Ok\nclick upgradeInfo3Ok\nclick startWave\nclick hudInfoOk\nclick hudInfo2Ok\nclick hudInfo3Ok\n"
 		+ "click controlsInfoOk\nclick controlsInfo2Ok";
 }
 

@@ -14,7 +14,7 @@ public class WeaponTests
 		var play = new Play("main");
 		play.Type(Play.ToLevel1Wave);
 		Play.Get<playerController>("Player").laserShotLevel = 2;
-		play.Type("aim 0 100 -40\npress 2\nwait 0.02\nrelease 2");
+		play.Type("aim 0 100 -40\npress 2\nwait 0.02\nrelease 2\nwait 0.1");
 		Assert.Equal(3, Count<LaserBehavior>());
 	}
 

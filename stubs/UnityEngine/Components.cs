@@ -3,6 +3,8 @@
  * state only. Nothing is drawn or played; the host may read what the scripts set.
  */
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -13,6 +15,7 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
+		readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
 		readonly Dictionary<string, Vector4> _values = new Dictionary<string, Vector4>();
 		readonly Dictionary<string, Vector2> _offsets = new Dictionary<string, Vector2>();
 		public Shader shader;
@@ -22,19 +25,27 @@ namespace UnityEngine
 		{
 			name = source.name;
 			shader = source.shader;
+			_floats = new Dictionary<string, float>(source._floats);
 			_values = new Dictionary<string, Vector4>(source._values);
 			_offsets = new Dictionary<string, Vector2>(source._offsets);
 		}
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public float GetFloat(string n) { return _values.TryGetValue(n, out Vector4 v) ? v.x : 0f; }
-		public void SetFloat(string n, float value) { _values[n] = new Vector4(value, 0, 0, 0); }
+		public float GetFloat(string n) { return _floats.TryGetValue(n, out float v) ? v : 0f; }
+		public void SetFloat(string n, float value) { _floats[n] = value; }
 		public Vector4 GetVector(string n) { return _values.TryGetValue(n, out Vector4 v) ? v : Vector4.zero; }
 		public void SetVector(string n, Vector4 value) { _values[n] = value; }
 		public Color GetColor(string n) { return GetVector(n); }
 		public void SetColor(string n, Color value) { _values[n] = value; }
 		public Vector2 GetTextureOffset(string n) { return _offsets.TryGetValue(n, out Vector2 v) ? v : Vector2.zero; }
 		public void SetTextureOffset(string n, Vector2 offset) { _offsets[n] = offset; }
+		/// <summary>The name and the values set on it.</summary>
+		public override string ToString()
+		{
+			var set = _floats.Select(p => p.Key + " = " + p.Value.ToString(CultureInfo.InvariantCulture)).Concat(_values.Select(p => p.Key + " = " + p.Value))
+				.Concat(_offsets.Select(p => p.Key + " offset = " + p.Value));
+			return name + " { " + string.Join(", ", set) + " }";
+		}
 	}
 
 	public class Mesh : Object
