@@ -373,6 +373,17 @@ public static class Scenes
 		return proxy;
 	}
 
+	/// <summary>A titled slider dialog, a metre ahead, that shows one of its configurations further back.</summary>
+	static ZSUConfigurationSelector Selector(string name, float x, string title, string configurationName, int count)
+	{
+		var selector = Add<ZSUConfigurationSelector>(Proxy(name, new Vector3(x, 0, 1), "cytaVio.UI.Utility.SliderDialog", new Vector3(100, 300, 1)).gameObject);
+		selector.Title = title;
+		selector.Configurations = new GameObject[count];
+		for (int i = 0; i < count; i++)
+			selector.Configurations[i] = Obj(configurationName + i, null, new Vector3(3 * x, 0.2f * (i - 1), 2), null, typeof(MeshRenderer));
+		return selector;
+	}
+
 	/// <summary>The stylus and the components built on it, facing the stylus along +z.</summary>
 	static void Samples()
 	{
@@ -381,12 +392,8 @@ public static class Scenes
 		Add<FireWeapons>(stylus).m_projectile = shot;
 		Add<ZSUSimpleStylus>(Obj("SimpleStylus"));
 
-		var dialog = Proxy("ConfigurationSelector", new Vector3(-0.2f, 0, 1), "cytaVio.UI.Utility.SliderDialog", new Vector3(100, 300, 1));
-		var selector = Add<ZSUConfigurationSelector>(dialog.gameObject);
-		selector.Title = "Configurations";
-		selector.Configurations = new GameObject[3];
-		for (int i = 0; i < 3; i++)
-			selector.Configurations[i] = Obj("Configuration" + i, null, new Vector3(-0.6f, 0.2f * (i - 1), 2), null, typeof(MeshRenderer));
+		Selector("ConfigurationSelector", -0.2f, "Configurations", "Configuration", 3);
+		Selector("ApplySelector", -0.35f, "Apply to choose", "AppliedConfiguration", 2).WaitsForApply = true;
 
 		var button = Proxy("ButtonProxy", new Vector3(0.2f, 0, 1), "cytaVio.UI.Utility.Button", new Vector3(100, 50, 1));
 		var tip = Proxy("ToolTip", new Vector3(0.2f, 0.06f, 1), "cytaVio.UI.Utility.Window", new Vector3(120, 40, 1), false);
@@ -450,7 +457,7 @@ public static class Scenes
 		for (int i = 0; i < 5; i++)
 			spline.Knots[i] = Obj("Knot" + i, spline.transform, new Vector3(0.5f, 0.3f - 0.15f * i, 1.5f + 0.1f * i)).transform;
 
-		// the mates are in reach of the snaps, not of the stylus's ray
+		// the mates and the snap points are in reach of each other, not of the stylus's ray
 		GameObject mate = Obj("FixedMate", null, new Vector3(-0.5f, 0.1f, 1.2f));
 		mate.layer = Physics.IgnoreRaycastLayer;
 		mate.transform.rotation = Quaternion.Euler(0, 0, 30);
@@ -459,7 +466,9 @@ public static class Scenes
 		mateCollider.isTrigger = true;
 		GameObject fixedBlock = Block("FixedSnapBlock", new Vector3(-0.5f, -0.3f, 1.2f), 0.1f);
 		Add<Rigidbody>(fixedBlock).isKinematic = true;
-		var fixedSnap = Add<FixedSnap>(Obj("FixedSnapPoint", fixedBlock.transform, new Vector3(0, 0.05f, 0)));
+		GameObject point = Obj("FixedSnapPoint", fixedBlock.transform, new Vector3(0, 0.05f, 0));
+		point.layer = Physics.IgnoreRaycastLayer;
+		var fixedSnap = Add<FixedSnap>(point);
 		fixedSnap.mateObject = mate;
 
 		GameObject floor = Obj("CoplanarMate", null, new Vector3(0, -0.6f, 1.2f));
@@ -470,6 +479,7 @@ public static class Scenes
 		GameObject flatBlock = Block("CoplanarSnapBlock", new Vector3(0, -0.3f, 2.4f), 0.1f);
 		Add<Rigidbody>(flatBlock).isKinematic = true;
 		GameObject face = Obj("CoplanarSnapPoint", flatBlock.transform, new Vector3(0, -0.05f, 0));
+		face.layer = Physics.IgnoreRaycastLayer;
 		face.transform.localRotation = Quaternion.Euler(180, 0, 0);
 		var coplanar = Add<CoplanarSnap>(face);
 		coplanar.mateObject = floor;

@@ -88,7 +88,7 @@ public class Session
 				default: _out.WriteLine("unknown command: " + w[0]); break;
 			}
 		}
-		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is OverflowException)
+		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is OverflowException || e is InvalidCastException)
 		{
 			_out.WriteLine("error: " + e.Message);
 		}

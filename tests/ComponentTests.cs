@@ -3,6 +3,7 @@
  * controls underneath.
  */
 using System.Collections.Generic;
+using System.Linq;
 using cytaVio.Common;
 using cytaVio.UI;
 using cytaVio.UI.Utility;
@@ -46,10 +47,22 @@ public class ComponentTests
 		Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(configurations, c => c.activeSelf));
 		play.Type("aim -0.2 0 1\npress 0\nwait 0.1\nrelease 0\nwait 0.02");
 		Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(configurations, c => c.activeSelf));
-		play.Type("set ConfigurationSelector ZSUConfigurationSelector IsCumulative true\naim -0.2 0.075 1\npress 0\nwait 0.1\nrelease 0\nwait 0.02");
+		play.Type("set ConfigurationSelector ZSUConfigurationSelector IsCumulative true\naim -0.2 0.14 1\npress 0\nwait 0.1\nrelease 0\nwait 0.02");
 		Assert.Equal(new[] { true, true, true }, System.Array.ConvertAll(configurations, c => c.activeSelf));
 		var dialog = (SliderDialog)Play.Get<ZSUFrameworkControlProxy>("ConfigurationSelector").FrameworkControl;
 		Assert.Equal(2f / 3f, dialog.Slider.Value);
+	}
+
+	[Fact]
+	public void TheApplySelectorHoldsADragUntilApplyIsClicked()
+	{
+		var play = new Play("samples");
+		GameObject[] configurations = Play.Get<ZSUConfigurationSelector>("ApplySelector").Configurations;
+		play.Type("aim -0.35 0.14 1\npress 0\nwait 0.1\nrelease 0\nwait 0.02");
+		Assert.Equal(new[] { true, false }, System.Array.ConvertAll(configurations, c => c.activeSelf));
+		// Apply, at the dialog's lower right
+		play.Type("aim -0.325 -0.125 0.9\npress 0\nwait 0.02\nrelease 0\nwait 0.02");
+		Assert.Equal(new[] { false, true }, System.Array.ConvertAll(configurations, c => c.activeSelf));
 	}
 
 	[Fact]
@@ -136,21 +149,24 @@ public class ComponentTests
 		var dialog = new SliderDialog();
 		dialog.LayoutAttributes.Size = new Vector3(100, 300, 1);
 		dialog.WaitsForApply = true;
+		dialog.Title = "Titled";
 		int moved = 0, closing = 0;
 		dialog.Slider.Moved += m => moved++;
 		dialog.CloseRequested += m => closing++;
+		// the title block is made on the first update and laid out on the next
+		dialog.Update();
 		dialog.Update();
 		dialog.Slider.NotifyPointerDragged(new PointerMessage("PointerDragged", dialog.Slider, new Vector3(0, 0, 0)));
 		dialog.Slider.NotifyPointerDragged(new PointerMessage("PointerDragged", dialog.Slider, new Vector3(0, 100, 0)));
 		Assert.Equal(0, moved);
-		// the Apply button sits at the bottom right, the Cancel button at the top right
-		List<FrameworkControl> apply = dialog.ControlsAt(new Vector3(40, -140, 0));
-		var applyButton = Assert.IsType<Button>(apply[apply.Count - 2]);
-		applyButton.NotifyPointerActivated(null);
-		applyButton.NotifyPointerActivated(null);
+		// the Apply button sits at the bottom right; the Cancel button at the top right, under the title
+		Button apply = dialog.ControlsAt(new Vector3(40, -140, 0)).OfType<Button>().Single();
+		apply.NotifyPointerActivated(null);
+		apply.NotifyPointerActivated(null);
 		Assert.Equal(1, moved);
-		List<FrameworkControl> cancel = dialog.ControlsAt(new Vector3(35, 135, 0));
-		Assert.IsType<Button>(cancel[cancel.Count - 2]).NotifyPointerActivated(null);
+		List<FrameworkControl> top = dialog.ControlsAt(new Vector3(35, 135, 0));
+		Assert.Contains(dialog.Slider, top);
+		top.OfType<Button>().Single().NotifyPointerActivated(null);
 		Assert.Equal(1, closing);
 	}
 }

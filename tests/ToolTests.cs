@@ -124,7 +124,8 @@ public class ToolTests
 		var play = new Play("samples");
 		GameObject block = Play.Find("FixedSnapBlock"), point = Play.Find("FixedSnapBlock/FixedSnapPoint"), mate = Play.Find("FixedMate");
 		Vector3 delta = mate.transform.position - point.transform.position + new Vector3(0.02f, 0, 0);
-		play.Type("aim FixedSnapBlock\npress 1\nwait 0.04\nmove " + delta.x + " " + delta.y + " " + delta.z + "\nwait 0.06\nrelease 1\nwait 0.04");
+		// the block's upper rim, by its snap point
+		play.Type("aim -0.5 -0.23 1.2\npress 1\nwait 0.04\nmove " + delta.x + " " + delta.y + " " + delta.z + "\nwait 0.06\nrelease 1\nwait 0.04");
 		Assert.True(Vector3.Distance(mate.transform.position, point.transform.position) < 1E-4f);
 		Assert.True(Vector3.Distance(-mate.transform.up, point.transform.up) < 1E-4f);
 		Assert.Null(point.GetComponent<FixedSnap>().snapObject);
@@ -142,5 +143,6 @@ public class ToolTests
 		play.Type("move 0.1 -0.25 -1.1\nwait 0.06\nrelease 1\nwait 0.04");
 		Assert.Equal(-0.6f, face.transform.position.y, 4);
 		Assert.Equal(x + 0.1f, block.transform.position.x, 3);
+		Assert.StartsWith("error: ", play.Type("set CoplanarSnapPoint CoplanarSnap mateObject FixedMate"));
 	}
 }

@@ -155,32 +155,21 @@ public class FrameworkControl
 	}
 
 	/// <summary>
-	/// The visible controls under a point given relative to this control's centre, from this one
-	/// down; where siblings overlap, the one added last is on top.
+	/// The visible controls under a point given relative to this control's centre: this one, then
+	/// each child's, depth first. Overlapping siblings all take the point.
 	/// </summary>
 	public List<FrameworkControl> ControlsAt( Vector3 localPosition )
 	{
-		var path = new List<FrameworkControl>();
-		FrameworkControl control = this;
-		while ( control != null && control.Visible && control.Contains( localPosition ) )
+		var under = new List<FrameworkControl>();
+		if ( Visible && Contains( localPosition ) )
 		{
-			path.Add( control );
-			FrameworkControl next = null;
-			for ( int i = control._children.Count - 1; i >= 0 && next == null; --i )
+			under.Add( this );
+			foreach ( FrameworkControl child in _children )
 			{
-				FrameworkControl child = control._children[i];
-				if ( child.Visible && child.Contains( localPosition - child.Position ) )
-				{
-					next = child;
-				}
+				under.AddRange( child.ControlsAt( localPosition - child.Position ) );
 			}
-			if ( next != null )
-			{
-				localPosition -= next.Position;
-			}
-			control = next;
 		}
-		return path;
+		return under;
 	}
 
 	/// <summary>
