@@ -48,6 +48,7 @@ public class BouncingBombBehavior : MonoBehaviour {
 			lastTarget = target;
 			if (target.tag == "earf") {
 				Detonate();
+				return;
 			}	
 			if (target.tag != "Projectile") {
 				if (target.tag == "destroyable") {
@@ -67,7 +68,7 @@ public class BouncingBombBehavior : MonoBehaviour {
 	}
 	
 	void Detonate() {
-		Collider[] targets = Physics.OverlapSphere(pos, explosion);
+		Collider[] targets = Physics.OverlapSphere(transform.position, explosion);
 		foreach (Collider c in targets) {
 	        var go = c.gameObject;
 		    if (go.tag == "destroyable") {

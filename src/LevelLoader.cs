@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -107,7 +108,8 @@ public class LevelLoader : MonoBehaviour {
 			StreamReader reader = new StreamReader (Application.dataPath + "/levels/" + fileName);
 			if (reader != null) {
 				lines = reader.ReadToEnd ().Split ("\n" [0]);
-				levelTime = float.Parse (lines [0]);
+				reader.Close ();
+				levelTime = float.Parse (lines [0], CultureInfo.InvariantCulture);
 				playerController manager = GameObject.FindGameObjectWithTag ("Player").GetComponent<playerController> ();
 				manager.levelEnd = levelTime;
 				nextFile = lines [1];
@@ -115,19 +117,19 @@ public class LevelLoader : MonoBehaviour {
 					string[] entry = lines [ii].Split ("," [0]);
 					switch (entry [0]) {
 					case "asteroidSpawner":
-						initAsteroidSpawner (float.Parse (entry [1]), float.Parse (entry [2]), float.Parse (entry [3]), float.Parse (entry [4]), float.Parse (entry [5]), float.Parse (entry [6]), float.Parse (entry [7]), entry [8]);
+						initAsteroidSpawner (float.Parse (entry [1], CultureInfo.InvariantCulture), float.Parse (entry [2], CultureInfo.InvariantCulture), float.Parse (entry [3], CultureInfo.InvariantCulture), float.Parse (entry [4], CultureInfo.InvariantCulture), float.Parse (entry [5], CultureInfo.InvariantCulture), float.Parse (entry [6], CultureInfo.InvariantCulture), float.Parse (entry [7], CultureInfo.InvariantCulture), entry [8]);
 						break;
 					case "scoutSpawner":
-						initScoutSpawner (float.Parse (entry [1]), float.Parse (entry [2]), float.Parse (entry [3]), float.Parse (entry [4]), float.Parse (entry [5]), float.Parse (entry [6]), float.Parse (entry [7]), entry [8]);
+						initScoutSpawner (float.Parse (entry [1], CultureInfo.InvariantCulture), float.Parse (entry [2], CultureInfo.InvariantCulture), float.Parse (entry [3], CultureInfo.InvariantCulture), float.Parse (entry [4], CultureInfo.InvariantCulture), float.Parse (entry [5], CultureInfo.InvariantCulture), float.Parse (entry [6], CultureInfo.InvariantCulture), float.Parse (entry [7], CultureInfo.InvariantCulture), entry [8]);
 						break;
 					case "bruteSpawner":
-						initBruteSpawner (float.Parse (entry [1]), float.Parse (entry [2]), float.Parse (entry [3]), float.Parse (entry [4]), float.Parse (entry [5]), float.Parse (entry [6]), float.Parse (entry [7]), entry [8]);
+						initBruteSpawner (float.Parse (entry [1], CultureInfo.InvariantCulture), float.Parse (entry [2], CultureInfo.InvariantCulture), float.Parse (entry [3], CultureInfo.InvariantCulture), float.Parse (entry [4], CultureInfo.InvariantCulture), float.Parse (entry [5], CultureInfo.InvariantCulture), float.Parse (entry [6], CultureInfo.InvariantCulture), float.Parse (entry [7], CultureInfo.InvariantCulture), entry [8]);
 						break;
 					case "eliteSpawner":
-						initEliteSpawner (float.Parse (entry [1]), float.Parse (entry [2]), float.Parse (entry [3]), float.Parse (entry [4]), float.Parse (entry [5]), float.Parse (entry [6]), float.Parse (entry [7]), entry [8]);
+						initEliteSpawner (float.Parse (entry [1], CultureInfo.InvariantCulture), float.Parse (entry [2], CultureInfo.InvariantCulture), float.Parse (entry [3], CultureInfo.InvariantCulture), float.Parse (entry [4], CultureInfo.InvariantCulture), float.Parse (entry [5], CultureInfo.InvariantCulture), float.Parse (entry [6], CultureInfo.InvariantCulture), float.Parse (entry [7], CultureInfo.InvariantCulture), entry [8]);
 						break;
 					case "mothershipSpawner":
-						initMothershipSpawner (float.Parse (entry [1]), float.Parse (entry [2]), float.Parse (entry [3]), float.Parse (entry [4]));
+						initMothershipSpawner (float.Parse (entry [1], CultureInfo.InvariantCulture), float.Parse (entry [2], CultureInfo.InvariantCulture), float.Parse (entry [3], CultureInfo.InvariantCulture), float.Parse (entry [4], CultureInfo.InvariantCulture));
 						break;
 					default:
 						break;

@@ -413,7 +413,7 @@ public class MothershipBehavior : MonoBehaviour {
                 if (PC != null)
                 {
                     PC.health-= dmg*PC.damageResistance;
-                    Destroy(gameObject);
+                    self.health = 0;
                 }
                 else
                 {
@@ -421,7 +421,7 @@ public class MothershipBehavior : MonoBehaviour {
                     if (EC != null)
                     {
                         EC.health-= dmg*EC.damageResistance;
-                        Destroy(gameObject);
+                        self.health = 0;
                     }
                 }
             }

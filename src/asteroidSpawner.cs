@@ -19,6 +19,8 @@ public class asteroidSpawner : MonoBehaviour {
 
     void Start()
     {
+        player = GameObject.FindGameObjectWithTag("Player").transform.position;
+        earth = GameObject.FindGameObjectWithTag("earf").transform.position;
         spawnAsteroid();
         levelStart = GameObject.FindGameObjectWithTag("Player").GetComponent<playerController>().levelStart;
     }

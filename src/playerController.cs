@@ -18,7 +18,7 @@ public class playerController : MonoBehaviour
     public float levelEnd;              // the level end time (how long the level will last)
     public bool levelPassed;            // did the player pass this level
     public bool levelOver;              // is the level is over
-    private bool allDead;               // are all the asteroids dead
+    private bool allDead;               // are all the enemies dead (asteroids don't count)
     private float curTime;              // current time for levelling
     private TextMesh output;            // output text object for telling the player stuff
     private EarthBehavior earth;        // object for the earth behavior
@@ -210,10 +210,10 @@ public class playerController : MonoBehaviour
                 {
                     // get the current time
                     curTime = Time.time;
-                    // check for alive asteroids
+                    // check for alive enemies
                     CheckForLife();
                     // end of level stuff
-                    // once the level time is up and all the asteroids are dead, we pass
+                    // once the level time is up and all the enemies are dead, we pass
                     if (curTime - levelStart >= levelEnd && allDead)
                     {
                         levelOver = true;
@@ -316,12 +316,12 @@ public class playerController : MonoBehaviour
         }
     }
 
-    // helper function to see if all the asteroids are gone
+    // helper function to see if all the enemies are gone; asteroids still flying don't hold up the level
     void CheckForLife()
     {
         bool aliveAsts = false;
         GameObject[] astArray = GameObject.FindGameObjectsWithTag("destroyable");
-        // check all the asteroids
+        // look for anything that can be shot and is not an asteroid
         foreach (GameObject g in astArray)
         {
             if (g.GetComponent<AsteroidBehavior>() == null)
@@ -331,7 +331,7 @@ public class playerController : MonoBehaviour
                 break;
             }
         }
-        // if we havent found an asteroid, they all died!
+        // if we havent found an enemy, they all died!
         if (!aliveAsts)
         {
             allDead = true;
@@ -1044,7 +1044,9 @@ public class playerController : MonoBehaviour
     public void LoadGame()
     {
         lev.loaded = true;
-        StreamReader savefile = new StreamReader(Application.dataPath + "/save/save.txt");
+        string savePath = Application.dataPath + "/save/save.txt";
+        // with no save file yet, the load reads as an empty save and starts level 1
+        StreamReader savefile = File.Exists(savePath) ? new StreamReader(savePath) : new StreamReader(Stream.Null);
 
         if (savefile != null)
         {

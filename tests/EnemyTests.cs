@@ -80,4 +80,17 @@ public class EnemyTests
 		Assert.DoesNotContain("summaryText", text);
 		Assert.Contains("text summaryText: ", play.Type("wait 1.2"));
 	}
+
+	[Fact]
+	public void AMothershipThatRamsTheHullGoesDownAndPassesTheLevel()
+	{
+		var play = PlayAt.Level("level5.txt");
+		play.Type("wait 5.2");
+		GameObject ship = Play.Find("Mothership(Clone)");
+		ship.transform.position = new Vector3(0, 0, -31);
+		ship.rigidbody.velocity = new Vector3(0, 0, -50);
+		Assert.Contains("text Output: Level Passed!", play.Type("wait 1"));
+		Assert.True(ship == null);
+		Assert.True(Any<mothershipDeathScript>());
+	}
 }

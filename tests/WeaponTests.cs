@@ -28,6 +28,21 @@ public class WeaponTests
 		Assert.Equal(1, Count<blackHoleBehavior>());
 		var player = Play.Get<playerController>("Player");
 		Assert.True(player.leftCooldownFactor < 1 && player.rightCooldownFactor < 1);
+
+		// a bomb on its last bounce that falls on Earth goes off once, where it is
+		var bomb = (BouncingBombBehavior)Object.FindObjectOfType(typeof(BouncingBombBehavior));
+		bomb.bounce = 1;
+		bomb.transform.position = new Vector3(0, 20, -80);
+		bomb.rigidbody.velocity = new Vector3(0, -50, 0);
+		var asteroid = (AsteroidBehavior)Object.FindObjectOfType(typeof(AsteroidBehavior));
+		asteroid.transform.position = new Vector3(1.6f, 6.2f, -80);
+		asteroid.transform.localScale = Vector3.one;
+		asteroid.rigidbody.velocity = Vector3.zero;
+		var health = asteroid.GetComponent<DamageController>();
+		health.health = 1000;
+		play.Type("wait 0.5");
+		Assert.True(bomb == null);
+		Assert.InRange(1000 - health.health, 4f, 12f);
 	}
 
 	[Fact]
