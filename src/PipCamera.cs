@@ -61,19 +61,21 @@ public class PipCamera : MonoBehaviour
     /// </summary>
     private void RefreshSelectionState()
     {
-        if (!_isSelected && !SpotLight.enabled)
+        // With no spotlight assigned the light counts as off.
+        bool lit = SpotLight != null && SpotLight.enabled;
+        if (!_isSelected && !lit)
         {
             BodyRenderer.material = PlainMaterial;
         }
-        else if (_isSelected && !SpotLight.enabled)
+        else if (_isSelected && !lit)
         {
             BodyRenderer.material = SelectedMaterial;
         }
-        else if (!_isSelected && SpotLight.enabled)
+        else if (!_isSelected && lit)
         {
             BodyRenderer.material = LitMaterial;
         }
-        else if (_isSelected && SpotLight.enabled)
+        else if (_isSelected && lit)
         {
             BodyRenderer.material = LitAndSelectedMaterial;
         }

@@ -141,6 +141,21 @@ public class ComponentTests
 		slider.SnapsToTicks = false;
 		slider.NotifyPointerDragged(new PointerMessage("PointerDragged", slider, new Vector3(0, 10, 0)));
 		Assert.Equal(0.6f, slider.Value, 4);
+		// past either end the value sticks to that end
+		slider.NotifyPointerDragged(new PointerMessage("PointerDragged", slider, new Vector3(0, 80, 0)));
+		Assert.Equal(1f, slider.Value);
+		slider.NotifyPointerDragged(new PointerMessage("PointerDragged", slider, new Vector3(0, -80, 0)));
+		Assert.Equal(0f, slider.Value);
+
+		// a horizontal handle spans one tick along the track and sits on the tick of its value
+		var across = new Slider { Orientation = Slider.OrientationMode.Horizontal };
+		across.LayoutAttributes.Size = new Vector3(100, 10, 1);
+		across.Ticks = new[] { 0f, 0.25f, 0.5f, 0.75f };
+		across.Update();
+		across.NotifyPointerDragged(new PointerMessage("PointerDragged", across, new Vector3(10, 0, 0)));
+		across.Update();
+		Assert.Equal(new Vector3(25, 10, 1), across.Children[0].Size);
+		Assert.Equal(across.Children[4].Position.x, across.Children[0].Position.x);
 	}
 
 	[Fact]

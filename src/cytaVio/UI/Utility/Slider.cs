@@ -47,8 +47,9 @@ public class Slider : FrameworkControl
 		_handleModel = new Model();
 		_handleModel.VisualizationClass = "Handle";
 		
-		// Align the handle at its negative or lower bound,
+		// Align the handle at its negative or lower bounds, for either orientation,
 		// to easily express the slide track's fulcrum, as well as the handle model's relative height.
+		_handleModel.LayoutAttributes.Alignment[0] = Alignment.Negative;
 		_handleModel.LayoutAttributes.Alignment[1] = Alignment.Negative;
 		AddChild( _handleModel );
 		
@@ -70,12 +71,11 @@ public class Slider : FrameworkControl
 		_trackStart = -_trackEnd;
 
 		// If the handle is controlled by ticks then the handle height should be the number of ticks,
-		// otherwise it should be the control's height.
-		float handleHeight = ( _ticks != null ? _ticks.Length : Size.y );
-		_handleModel.LayoutAttributes.Size = new Vector3(
-			Size.x,
-			Size.y / handleHeight,
-			Size.z );
+		// otherwise it should be the control's height along the track.
+		float handleHeight = ( _ticks != null ? _ticks.Length : Vector3.Dot( Size, orientation ) );
+		_handleModel.LayoutAttributes.Size = ( Orientation == OrientationMode.Vertical ) ?
+			new Vector3( Size.x, Size.y / handleHeight, Size.z ) :
+			new Vector3( Size.x / handleHeight, Size.y, Size.z );
 		
 		// Lay out any tick marks.
 		if ( _tickModels != null )
@@ -113,8 +113,9 @@ public class Slider : FrameworkControl
 		Vector3 trackDirection = ( _trackEnd - _trackStart );
 		Vector3 valuePosition = Vector3.Project( pointerMessage.PositionLocal - _trackStart, trackDirection );
 		
-		// Update the value based on the current position of the handle relative to the track length.
-		float value = valuePosition.magnitude / trackDirection.magnitude;
+		// Update the value based on the current position of the handle relative to the track length;
+		// a position before the track's start gives 0 and one past its end gives 1.
+		float value = Mathf.Clamp01( Vector3.Dot( valuePosition, trackDirection ) / trackDirection.sqrMagnitude );
 		if ( SnapsToTicks && _ticks != null )
 		{
 			// Sets the value of the slider to the closest tick value below or equal to the current value 
@@ -188,8 +189,15 @@ public class Slider : FrameworkControl
 		}
 		set
 		{
-			// The array must not be null, because its Length is read at once; each call adds one
-			// Tick model per entry as a new child.
+			// The array must not be null, because its Length is read at once; each call replaces the
+			// Tick models of the last call with one new child per entry.
+			if ( _tickModels != null )
+			{
+				foreach ( Model oldTickModel in _tickModels )
+				{
+					oldTickModel.Parent = null;
+				}
+			}
 			_ticks = value;
 			_tickModels = new Model[_ticks.Length];
 			for ( int i = 0; i < _ticks.Length; ++i )

@@ -111,11 +111,19 @@ public class SliderDialog : FrameworkControl
 		{
 			Slider = new Slider();
 			Slider.Parent = _window;
-			// Both values are copied only here; WaitsForApply is still false at this point, and
-			// later changes to the dialog's Orientation field do not reach the slider.
+			// WaitsForApply is still false at this point, and its setter mirrors later changes;
+			// Update copies later changes to the dialog's Orientation field.
 			Slider.WaitsForApply = WaitsForApply;
 			Slider.Orientation = Orientation;
 		}
+	}
+	#endregion
+	
+	#region Public program functions
+	public override void Update()
+	{
+		Slider.Orientation = Orientation;
+		base.Update();
 	}
 	#endregion
 	
