@@ -65,7 +65,7 @@ public class ZSCustomCamera : MonoBehaviour
 			_core.SetFarClip (switchDistanceZ);
 			
 			// Call change projection matrix here, this is called after ZSCore computes its center eye projection offset to get the mid-eye offset
-			((GameObject)(transform.parent.gameObject)).SendMessageUpwards ("OnPreCull");
+			transform.parent.gameObject.SendMessageUpwards ("OnPreCull");
 			
 			ZSCore.Eye m_eyeLocal;
 			
