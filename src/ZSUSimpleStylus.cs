@@ -41,9 +41,7 @@ public class ZSUSimpleStylus : ZSUIStylusInput
 
 	public override bool GetButtonUp(int buttonId)
 	{
-		bool previousState = true;
-		
-		return ((!_stylusButtonState[buttonId]) & (_stylusButtonStatePrevious[buttonId]==previousState));
+		return ((!_stylusButtonState[buttonId]) & (_stylusButtonStatePrevious[buttonId]));
 	}
 	#endregion
 	
@@ -89,12 +87,9 @@ public class ZSUSimpleStylus : ZSUIStylusInput
 
 			// With WandLength 0.15 and the pen at the origin pointing along +z, the hover point is
 			// (0, 0, 0.15).
-			Vector3 hoverPoint = new Vector3(translation.x + direction.x * WandLength, 
+			HoverPoint = new Vector3(translation.x + direction.x * WandLength, 
 				translation.y + direction.y * WandLength, translation.z + direction.z * WandLength);
-			Vector3 hoverDirection = direction;
-			
-			HoverPoint = hoverPoint;
-			Direction = hoverDirection;
+			Direction = direction;
 		}
 		else if (StylusMode == StylusModeEnum.Laser)
 		{
