@@ -123,11 +123,11 @@ public class Slider : FrameworkControl
       		// Keeps the last tick in array order that does not exceed the value, which for
       		// ascending ticks is the largest such tick; with ticks 0, 0.25, 0.5, 0.75 and 1, a
       		// value of 0.6 becomes 0.5, and a value below every tick becomes 0.
-      		foreach (float i in Ticks)
+      		foreach (float tick in Ticks)
 			{
-				if (value >= i)
+				if (value >= tick)
 				{
-					roundedValue = i;
+					roundedValue = tick;
 				}
 			}
 			value = roundedValue;
