@@ -17,11 +17,6 @@ public class ZSStylusTool : MonoBehaviour
     protected ZSStylusSelector _stylusSelector;
     protected List<GameObject> _focusObjects = new List<GameObject>();
 
-    protected void Awake()
-    {
-        _stylusSelector = (ZSStylusSelector)FindObjectOfType(typeof(ZSStylusSelector));
-    }
-
     protected void Update()
     {
         if (_stylusSelector == null)
